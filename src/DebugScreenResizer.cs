@@ -1,0 +1,7 @@
+using UnityEngine;
+namespace Selrolor.WelnoNex
+{
+    public class DebugScreenResizer : MonoBehaviour
+    {
+    }
+}
