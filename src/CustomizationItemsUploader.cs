@@ -66,12 +66,12 @@ namespace Selrolor.WelnoNex
 		IEnumerator LogIntoBelvinia()
 		{
 			AdminRegistry.Configure();
-			AdminEmailPasswordCredentialSource credentialSource = new AdminEmailPasswordCredentialSource (this.emailField.text,this.passwordField.text,BelviniaServices.ApplicationId);
+			AdminEmailPasswordCredentialSource credentialSource = new AdminEmailPasswordCredentialSource (this.emailField.text,this.passwordField.text,Registry.ApplicationId);
 			EmailPasswordLoginData credentials = null;
 			bool wasSuccessful = credentialSource.Load(out credentials);
-			DeviceAccountCreator creator = new DeviceAccountCreator(BelviniaServices.AccountRequestFactory, credentials.EmailAddress, credentials.Password);
+			DeviceAccountCreator creator = new DeviceAccountCreator(Registry.AccountRequestFactory, credentials.EmailAddress, credentials.Password);
 			
-			LoginFlow loginFlow = new LoginFlow (credentialSource, BelviniaServices.SessionProvider, BelviniaServices.ApplicationId, creator);
+			LoginFlow loginFlow = new LoginFlow (credentialSource, Registry.SessionProvider, Registry.ApplicationId, creator);
 			yield return loginFlow.Login();
 			if(loginFlow.LoginError == null)
 			{
@@ -110,7 +110,7 @@ namespace Selrolor.WelnoNex
 			FileCreation file = new FileCreation(texture.name,texture.EncodeToPNG(),"image/png");
 			file.Properties = new Dictionary<string, object> ();
 			file.Properties.Add("type","customization_item");
-			Selrolor.Belvinia.IRequest<Entities.FileHandler> request = AdminRegistry.FileResourceRequestFactory.PrepareFileCreationRequest (file);
+			Selrolor.Belvinia.IRequest<Belvinia.Entities.FileHandler> request = AdminRegistry.FileResourceRequestFactory.PrepareFileCreationRequest (file);
 			yield return request.Send();
 			if(request.IsSuccessful)
 			{

@@ -44,7 +44,7 @@ namespace Selrolor.WelnoNex
                 var results = UserDataManager.Instance.ProfileManager.UserProfile.LatestGamesResults;
                 // Only a win in the most recent game triggers the prompt; a null or empty result
                 // list shows nothing.
-                if(results.Count > 0 && results[results.Count - 1] == true)
+                if(results.Count > 0 && (bool)results[results.Count - 1] == true)
                 {
                     ShowGeneralPopup();
                     return true;

@@ -1,12 +1,11 @@
 using Selrolor.Belvinia.Logging;
-using Selrolor.Resources;
 using UnityEngine;
 
 namespace Selrolor.WelnoNex
 {
     public class SagaMapSceneController : MonoBehaviour
     {
-        [SerializeField] InformationBarsController informationBars;
+        [SerializeField] UI.InformationBarsController informationBars;
 
         void Awake()
         {

@@ -26,7 +26,7 @@ namespace Selrolor.WelnoNex
             // Google Play Games must be activated before authenticating so Social calls route to
             // it.
             InitializeGooglePlayGames();
-            Social.localUser.Authenticate(OnAuthenticated);
+            UnityEngine.Social.localUser.Authenticate(OnAuthenticated);
 
             if (Application.platform == RuntimePlatform.IPhonePlayer)
             {
@@ -41,7 +41,7 @@ namespace Selrolor.WelnoNex
             {
                 Initialized = true;
                 // Achievements are loaded only after a successful sign-in.
-                Social.LoadAchievements(OnLoadedAchivements);
+                UnityEngine.Social.LoadAchievements(OnLoadedAchivements);
                 Debug.Log("#Social#Login successful");
             }
             else

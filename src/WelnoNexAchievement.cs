@@ -87,7 +87,7 @@ namespace Selrolor.WelnoNex
 
         public void ReportProgress(double progress)
         {
-            Social.ReportProgress(GetPlatformId(), progress, OnProgressReported);
+            UnityEngine.Social.ReportProgress(GetPlatformId(), progress, OnProgressReported);
         }
 
         /// <summary>

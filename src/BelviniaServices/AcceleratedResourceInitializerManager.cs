@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Selrolor.Resources;
 using Selrolor.Belvinia.Services;
 using Selrolor.WelnoNex.UI;
 

@@ -178,7 +178,7 @@ namespace Selrolor.WelnoNex.BelviniaServices
             /// count maps to Limit and first to Offset, so count 10 with first 20 asks for entries
             /// 21 to 30.
             /// </summary>
-            public IEnumerator GetScores(string leaderboardId, bool friends, uint count, uint first)
+            public IEnumerator GetScores(string leaderboardId, bool friends, uint count = 0, uint first = 0)
             {
                 // Profile fields returned with each score; the server sends only these, so any
                 // field the UI reads must be listed here.

@@ -425,7 +425,7 @@ namespace Selrolor.WelnoNex.Character
 		void Update()
 		{
 			// Every tutorial mode hides the AI's renderers again each frame.
-			if (InOutGameExchangeLayer.TutorialMode != TutorialMode.None)
+			if (InOutGameExchangeLayer.TutorialMode != InGameTutorialMode.None)
 			{
 				if (IsAi)
 				{

@@ -61,7 +61,7 @@ namespace Selrolor.WelnoNex.Character
             Vector3 flatBallStartPos = new Vector3(ballStartPos.x, 0f, ballStartPos.z);
             IsForehand = RelativePosToPlayer.IsRightSideOfPlayer(characterStartPos, transform.forward, flatBallStartPos);
 
-            if(defenseType == DefenseHitType.RegularDefence)
+            if(defenseType == DefenseHitType.RegularDefense)
             {
                 if(IsForehand)
                 {

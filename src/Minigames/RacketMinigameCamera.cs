@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace Selrolor.WelnoNex.Minigames
 {
-    [RequireComponent(typeof(Camera))]
+    [RequireComponent(typeof(UnityEngine.Camera))]
     public class RacketMinigameCamera : MonoBehaviour
     {
         [SerializeField]
@@ -35,7 +35,7 @@ namespace Selrolor.WelnoNex.Minigames
         [SerializeField]
         private float zoomSpeed = 2;
 
-        private Camera cam;
+        private UnityEngine.Camera cam;
 
         /// <summary>
         /// The first frames ease toward the idle preset unless SetState snaps first.
@@ -78,7 +78,7 @@ namespace Selrolor.WelnoNex.Minigames
 
         private void Awake()
         {
-            cam = GetComponent<Camera>();
+            cam = GetComponent<UnityEngine.Camera>();
         }
 
         private void Update()

@@ -514,7 +514,7 @@ namespace Selrolor.WelnoNex.Minigames
         internal static Vector3 GetTouchWorldSpacePosition()
         {
             var touchPositionScreen = Input.GetTouch(0).position;
-            Vector3 touchPositionWorld = Camera.main.ScreenToWorldPoint(touchPositionScreen);
+            Vector3 touchPositionWorld = UnityEngine.Camera.main.ScreenToWorldPoint(touchPositionScreen);
             touchPositionWorld.z = 0f;
 
             return touchPositionWorld;

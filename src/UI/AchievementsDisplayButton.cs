@@ -35,7 +35,7 @@ namespace Selrolor.WelnoNex.UI
         private void ShowAchievements()
         {
             MasterAudioHelper.PlayButtonSound();
-            Social.ShowAchievementsUI();
+            UnityEngine.Social.ShowAchievementsUI();
         }
     }
 }

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using Selrolor.Belvinia.Entities;
-using Selrolor.Resources;
 using I2.Loc;
 
 namespace Selrolor.WelnoNex.UI

@@ -1,4 +1,3 @@
-using Selrolor.Resources;
 using DarkTonic.MasterAudio;
 using DG.Tweening;
 using UnityEngine;

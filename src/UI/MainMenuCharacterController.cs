@@ -44,7 +44,7 @@ namespace Selrolor.WelnoNex.UI
 
             if (Input.GetMouseButtonDown(0))
             {
-                Ray clickRay = Camera.main.ScreenPointToRay (Input.mousePosition);
+                Ray clickRay = UnityEngine.Camera.main.ScreenPointToRay (Input.mousePosition);
                 RaycastHit clickHit;
                 if (Physics.Raycast (clickRay, out clickHit, 100f))
                 {
@@ -77,7 +77,7 @@ namespace Selrolor.WelnoNex.UI
 
                 if (touch.phase == TouchPhase.Began)
                 {
-                    Ray clickRay = Camera.main.ScreenPointToRay (touch.position);
+                    Ray clickRay = UnityEngine.Camera.main.ScreenPointToRay (touch.position);
                     RaycastHit clickHit;
                     if (Physics.Raycast (clickRay, out clickHit, 100f))
                     {

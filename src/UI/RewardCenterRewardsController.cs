@@ -32,7 +32,7 @@ namespace Selrolor.WelnoNex.UI
             rewardAvailable = Rewarded.IsReady();
 
 
-            ResourcesManager resourcesManager = UserDataManager.Instance.ResourcesManager;
+            WelnoNexResourcesManager resourcesManager = UserDataManager.Instance.ResourcesManager;
             List<RewardedVideoData> rewardedVideos = resourcesManager.RewardedVideosConfig.RewardedVideos;
             foreach (RewardedVideoData rewardedVideoData in rewardedVideos)
             {

@@ -23,7 +23,7 @@ namespace Selrolor.WelnoNex.UI
                 return;
             }
 
-            InitTabbedWindow(typeof(RewardCenterTabs));
+            InitTabbedWindow(typeof(RewardCenterTabs), (int)RewardCenterTabs.Rewards);
             
             BackButtonManager.Instance.SetBaseBackAction(GoBack);
 

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using TMPro;
 using System;
 using System.Collections.Generic;
-using Selrolor.Resources;
 using Selrolor.Belvinia.Entities;
 using I2.Loc;
 

@@ -17,7 +17,7 @@ namespace Selrolor.WelnoNex.SagaMap.DataStructures
 		public uint InitialOpponentGames;
 		public uint InitialPlayerScore;
 		public uint InitialOpponentScore;
-		public InGameTutorialMode tutorialMode = InGameTutorialMode.OFF;
+		public InGameTutorialMode tutorialMode = InGameTutorialMode.None;
 
 		/// <summary>
 		/// Current values are what the map shows at load, and target values are what it animates

@@ -116,7 +116,7 @@ namespace Selrolor.WelnoNex.SagaMap.UIMasters
                 {
                     // Tutorial levels skip the popup and start the level at once; all others open
                     // the level popup first.
-                    if (!levelInfo.tutorialMode)
+                    if (levelInfo.tutorialMode == InGameTutorialMode.None)
                     {
                         eventHandler.OpenLevelPopup(levelInfo);
                     }

@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Selrolor.WelnoNex
+{
+    /// <summary>
+    /// Runs the device back key: the last sub action pushed by an open popup or panel, else the
+    /// scene's base action. Sub actions stay until their owner removes them.
+    /// </summary>
+    public class BackButtonManager : MonoBehaviour
+    {
+        public static BackButtonManager Instance;
+
+        /// <summary>Off while a screen slides, so the key is ignored mid-transition.</summary>
+        public bool active = true;
+
+        private Action baseAction;
+        private readonly List<KeyValuePair<Action, bool>> subActions = new List<KeyValuePair<Action, bool>>();
+
+        private void Awake()
+        {
+            if (Instance == null)
+            {
+                Instance = this;
+                DontDestroyOnLoad(gameObject);
+                SceneManager.sceneLoaded += (scene, mode) => subActions.Clear();
+            }
+            else
+            {
+                Destroy(gameObject);
+            }
+        }
+
+        private void Update()
+        {
+            if (active && Input.GetKeyDown(KeyCode.Escape))
+            {
+                UseLastAction();
+            }
+        }
+
+        public void SetBaseBackAction(Action action)
+        {
+            baseAction = action;
+        }
+
+        /// <summary>
+        /// A null action swallows the key while its owner is open; playSound plays the button
+        /// sound when the key runs it.
+        /// </summary>
+        public void AddSubBackAction(Action action, bool playSound = false)
+        {
+            subActions.Add(new KeyValuePair<Action, bool>(action, playSound));
+        }
+
+        public void RemoveLastAction()
+        {
+            if (subActions.Count > 0)
+            {
+                subActions.RemoveAt(subActions.Count - 1);
+            }
+        }
+
+        public void UseLastAction()
+        {
+            if (subActions.Count == 0)
+            {
+                baseAction?.Invoke();
+                return;
+            }
+            var last = subActions[subActions.Count - 1];
+            if (last.Value)
+            {
+                MasterAudioHelper.PlayButtonSound();
+            }
+            last.Key?.Invoke();
+        }
+    }
+}

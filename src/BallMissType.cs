@@ -1,0 +1,10 @@
+namespace Selrolor.WelnoNex
+{
+    public enum BallMissType
+    {
+        None,
+        NetHit,
+        OffCourtHit,
+        TwoGroundHits
+    }
+}

@@ -1,0 +1,10 @@
+namespace Selrolor.WelnoNex.Camera
+{
+    public enum CameraMode
+    {
+        None,
+        Stadium,
+        FollowingCharacter,
+        Reaction
+    }
+}

@@ -1,0 +1,8 @@
+namespace Selrolor.WelnoNex.Character
+{
+    public enum DefenseHitType
+    {
+        RegularDefense,
+        VolleyDefense
+    }
+}

@@ -1,0 +1,10 @@
+namespace Selrolor.WelnoNex
+{
+    public enum CourtSurfaceType
+    {
+        None,
+        Clay,
+        Grass,
+        Hard
+    }
+}

@@ -1,0 +1,10 @@
+namespace Selrolor.WelnoNex
+{
+    public enum InGameMatchmakingMode
+    {
+        None,
+        Offline_VersusAI,
+        OnlinePVP_JoinOrCreate,
+        OnlinePVP_Create
+    }
+}

@@ -1,0 +1,11 @@
+namespace Selrolor.WelnoNex
+{
+    public enum InGameMode
+    {
+        Matchmaking,
+        SoloMode,
+        Tournament,
+        Tutorial,
+        Practice
+    }
+}

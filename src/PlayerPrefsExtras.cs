@@ -1,0 +1,20 @@
+using UnityEngine;
+
+namespace Selrolor.WelnoNex
+{
+    /// <summary>
+    /// Booleans kept in PlayerPrefs as the integers 0 and 1.
+    /// </summary>
+    public static class PlayerPrefsExtras
+    {
+        public static bool GetBool(string key, bool defaultValue = false)
+        {
+            return PlayerPrefs.GetInt(key, defaultValue ? 1 : 0) != 0;
+        }
+
+        public static void SetBool(string key, bool value)
+        {
+            PlayerPrefs.SetInt(key, value ? 1 : 0);
+        }
+    }
+}

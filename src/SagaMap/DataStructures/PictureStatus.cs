@@ -1,0 +1,8 @@
+namespace Selrolor.WelnoNex.SagaMap.DataStructures
+{
+    public enum PictureStatus
+    {
+        Locked = 0,
+        Unlocked,
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in for Photon's client library (ExitGames.Client.Photon): the Hashtable that holds player and room properties.
+using System.Collections.Generic;
+
+namespace ExitGames.Client.Photon
+{
+    public class Hashtable : Dictionary<object, object>
+    {
+        public new object this[object key]
+        {
+            get
+            {
+                object value;
+                return TryGetValue(key, out value) ? value : null;
+            }
+            set
+            {
+                base[key] = value;
+            }
+        }
+    }
+}

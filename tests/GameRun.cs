@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using System.Linq;
+using Facebook.Unity;
+using Selrolor.Belvinia.Server;
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the game as the host does, on a data folder of the tests' own.</summary>
+public abstract class GameRun
+{
+    static GameRun()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+        Directory.CreateDirectory(folder);
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", folder);
+    }
+
+    /// <summary>A first start on a new device: no account, no saved settings.</summary>
+    protected static void NewDevice()
+    {
+        HeadlessEngine.Reset();
+        ServerStandIn.Reset();
+        FB.LogOut();
+        PlayerPrefs.DeleteAll();
+        PlayerPrefs.Save();
+    }
+
+    /// <summary>Quits the game and starts it again on the same device.</summary>
+    protected static void Restart()
+    {
+        HeadlessEngine.Reset();
+        Program.Start();
+    }
+
+    protected static bool RunUntilScene(string scene, int maxFrames = 1200)
+    {
+        for (int i = 0; i < maxFrames && SceneManager.GetActiveScene().name != scene; i++)
+        {
+            HeadlessEngine.Tick();
+        }
+        return SceneManager.GetActiveScene().name == scene;
+    }
+
+    /// <summary>The texts of every active object of type T, as a player would read them.</summary>
+    protected static string[] Texts<T>() where T : Component
+    {
+        return UnityEngine.Object.FindObjectsOfType<T>().SelectMany(p => p.GetComponentsInChildren<TextMeshProUGUI>()).Select(t => t.text).ToArray();
+    }
+
+    protected static void Tap(string name)
+    {
+        Assert.True(Program.Execute("tap " + name), name);
+    }
+}
