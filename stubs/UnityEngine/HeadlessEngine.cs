@@ -218,7 +218,17 @@ namespace UnityEngine
             foreach (FieldInfo f in SerializedFields(c.GetType(), false))
             {
                 Type t = f.FieldType;
-                if (!typeof(Object).IsAssignableFrom(t) || t.IsAbstract || baseTypes.Contains(t) || !(f.GetValue(c) is null))
+                if (!(f.GetValue(c) is null))
+                {
+                    continue;
+                }
+                object value = SerializedDefault(t);
+                if (value != null)
+                {
+                    f.SetValue(c, value);
+                    continue;
+                }
+                if (!typeof(Object).IsAssignableFrom(t) || t.IsAbstract || baseTypes.Contains(t))
                 {
                     continue;
                 }
@@ -228,6 +238,22 @@ namespace UnityEngine
                     f.SetValue(c, blank);
                 }
             }
+        }
+
+        // A scene file never leaves a serialized string, array, list or serializable class null.
+        static object SerializedDefault(Type t)
+        {
+            if (t == typeof(string))
+            {
+                return "";
+            }
+            if (t.IsArray)
+            {
+                return Array.CreateInstance(t.GetElementType(), 0);
+            }
+            bool plainClass = t.IsClass && !t.IsAbstract && !typeof(Object).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null;
+            bool serializable = t.IsSerializable || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>));
+            return plainClass && serializable && !typeof(Delegate).IsAssignableFrom(t) ? Activator.CreateInstance(t) : null;
         }
 
         static Object MakeBlank(Type t, string name, Transform parent, int depth)
