@@ -65,6 +65,10 @@ namespace Selrolor.Belvinia.Server
 
         // Where data/ was copied next to the binaries; tests may point it elsewhere.
         public static string DataFolder = Path.Combine(AppContext.BaseDirectory, "Belvinia", "data");
+        // The admin account, a setting of the stand-in: the only one its admin API accepts.
+        public static string AdminEmail = Environment.GetEnvironmentVariable("BELVINIA_ADMIN_EMAIL") ?? "admin@server.local";
+        public static string AdminPassword = Environment.GetEnvironmentVariable("BELVINIA_ADMIN_PASSWORD") ?? "admin-password";
+        private const string AdminAccountId = "admin";
         // While set, every request fails with ServerUnreachableException.
         public static bool Unreachable;
 
@@ -247,6 +251,14 @@ namespace Selrolor.Belvinia.Server
 
         public static Session Login(EmailPasswordLoginData credentials)
         {
+            if (credentials.EmailAddress == AdminEmail)
+            {
+                if (credentials.Password != AdminPassword)
+                {
+                    throw new InvalidCredentialsException("Wrong password");
+                }
+                return new Session { AccountId = AdminAccountId };
+            }
             var account = S.Accounts.FirstOrDefault(a => a.Email == credentials.EmailAddress);
             if (account == null)
             {
@@ -929,8 +941,17 @@ namespace Selrolor.Belvinia.Server
             return new UnityEngine.AssetBundle { name = Path.GetFileName(path) };
         }
 
+        private static void RequireAdmin()
+        {
+            if (Services.Registry.SessionProvider.Session?.AccountId != AdminAccountId)
+            {
+                throw new InvalidCredentialsException("The admin account is required");
+            }
+        }
+
         public static FileHandler CreateFile(FileCreation creation)
         {
+            RequireAdmin();
             if (Catalogue.FileHandles.Concat(S.Files).Any(f => f.Label == creation.Label))
             {
                 throw new ConflictException("File already exists: " + creation.Label);
@@ -947,6 +968,7 @@ namespace Selrolor.Belvinia.Server
 
         public static FileHandler UploadFile(string fileId, byte[] content)
         {
+            RequireAdmin();
             var file = S.Files.FirstOrDefault(f => f.Id == fileId);
             if (file == null)
             {

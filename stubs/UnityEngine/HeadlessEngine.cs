@@ -223,6 +223,13 @@ namespace UnityEngine
                     continue;
                 }
                 object value = SerializedDefault(t);
+                Type element = t.IsArray ? t.GetElementType() : null;
+                if (element != null && typeof(Object).IsAssignableFrom(element) && !typeof(Component).IsAssignableFrom(element) && element != typeof(GameObject) && !element.IsAbstract)
+                {
+                    // An array of assets (textures, sprites, clips) holds one blank placeholder.
+                    value = Array.CreateInstance(element, 1);
+                    ((Array)value).SetValue(MakeBlank(element, f.Name, c.transform, depth), 0);
+                }
                 if (value != null)
                 {
                     f.SetValue(c, value);
