@@ -1,16 +1,14 @@
-using System.Collections;
 using System.Collections.Generic;
 using I2.Loc;
 using Selrolor.Belvinia.Entities;
-using Selrolor.WelnoNex.BelviniaServices;
 using Selrolor.WelnoNex.UI;
 using UnityEngine;
 
 namespace Selrolor.WelnoNex
 {
     /// <summary>
-    /// The bracket screen. The running tournament is kept in statics while the player's match is played
-    /// in the game scene; the game over screen comes back here and the result is reported to the matchup.
+    /// The bracket screen. The bracket outlives the scene while the player's match is played; coming
+    /// back from it, the match's result completes the player's matchup.
     /// </summary>
     public class TournamentSceneController : MonoBehaviour
     {
@@ -20,8 +18,6 @@ namespace Selrolor.WelnoNex
         public static TournamentMatchup currentMatchup;
 
         private static Tournament tournament;
-
-        private const int PLAYERS_NUM = 8;
 
         [SerializeField] private TournamentMatchupUI firstQuartersUI;
         [SerializeField] private TournamentMatchupUI secondQuartersUI;
@@ -36,117 +32,59 @@ namespace Selrolor.WelnoNex
 
         void Start()
         {
-            BackButtonManager.Instance.SetBaseBackAction(Leave);
+            BackButtonManager.Instance.SetBaseBackAction(WelnoNexSceneManager.LoadPreviousScene);
 
-            if (tournamentData == null)
+            if (currentMatchup == null)
             {
-                Debug.LogError("TournamentSceneController: no tournament was chosen");
-                return;
-            }
-
-            if (tournament == null)
-            {
-                StartCoroutine(CreateTournament());
+                CreateTournament();
             }
             else
             {
-                BindMatchups();
-
-                if (currentMatchup != null)
-                {
-                    TournamentMatchup playedMatchup = currentMatchup;
-                    currentMatchup = null;
-                    playedMatchup.CompleteMatch(InOutGameExchangeLayer.PlayerHasWon);
-                }
+                Bind();
+                TournamentMatchup playedMatchup = currentMatchup;
+                currentMatchup = null;
+                playedMatchup.CompleteMatch(InOutGameExchangeLayer.PlayerHasWon);
             }
         }
 
         void Update()
         {
-            // Not while a match is being played: its matchup waits for the result from the game scene.
-            if (tournament != null && currentMatchup == null)
-            {
-                tournament.UpdateState(Time.deltaTime);
-            }
+            tournament.UpdateState(Time.deltaTime);
         }
 
         /// <summary>
-        /// The player and seven other profiles from the server; missing seats are filled with local
-        /// computer players.
+        /// The player opens the first quarterfinal against computer players.
         /// </summary>
-        private IEnumerator CreateTournament()
+        private void CreateTournament()
         {
-            PopupManager.Instance.ShowLoadingPopup(PopupManager.PopupPriority.Low);
-
             WelnoNexProfileData user = UserDataManager.Instance.ProfileManager.UserProfile;
-            List<WelnoNexProfileData> opponents = new List<WelnoNexProfileData>();
+            tournament = new Tournament();
+            tournament.FinalsMatchup.FinishedMatchup = OnFinishedFinal;
+            Bind();
 
-            ProfileCriteria criteria = new ProfileCriteria();
-            criteria.SetFieldFilter(ProfileFields.Id, user.Id, FilterOperators.NotEquals);
-            criteria.Limit = PLAYERS_NUM - 1;
-            GetProfilesFlow getProfilesFlow = new GetProfilesFlow();
-            yield return getProfilesFlow.GetProfiles(criteria);
-
-            if (getProfilesFlow.GetProfilesError == null)
-            {
-                foreach (Profile profile in getProfilesFlow.Profiles)
-                {
-                    opponents.Add(new WelnoNexProfileData(profile));
-                }
-            }
-            else
-            {
-                Debug.LogError(getProfilesFlow.GetProfilesError.Message);
-            }
-
-            while (opponents.Count < PLAYERS_NUM - 1)
-            {
-                opponents.Add(CreateComputerPlayer(user));
-            }
-
-            // Random seats for the opponents; the player always opens the first quarterfinal.
-            for (int i = opponents.Count - 1; i > 0; i--)
-            {
-                int j = Random.Range(0, i + 1);
-                WelnoNexProfileData swap = opponents[i];
-                opponents[i] = opponents[j];
-                opponents[j] = swap;
-            }
-
-            PopupManager.Instance.HideLoadingPopup();
-
-            Tournament newTournament = new Tournament();
-            newTournament.IsDouble = tournamentData.Double;
-            tournament = newTournament;
-            BindMatchups();
-
-            newTournament.FirstQuartersMatchup.Init(user, opponents[0]);
-            newTournament.SecondQuartersMatchup.Init(opponents[1], opponents[2]);
-            newTournament.ThirdQuartersMatchup.Init(opponents[3], opponents[4]);
-            newTournament.FourthQuartersMatchup.Init(opponents[5], opponents[6]);
+            tournament.FirstQuartersMatchup.Init(user, CreateComputerPlayer(user));
+            tournament.SecondQuartersMatchup.Init(CreateComputerPlayer(user), CreateComputerPlayer(user));
+            tournament.ThirdQuartersMatchup.Init(CreateComputerPlayer(user), CreateComputerPlayer(user));
+            tournament.FourthQuartersMatchup.Init(CreateComputerPlayer(user), CreateComputerPlayer(user));
         }
 
         private static WelnoNexProfileData CreateComputerPlayer(WelnoNexProfileData user)
         {
             Profile profile = new Profile
             {
-                Id = string.Empty,
                 Name = "User_" + ProfileNameGenerator.Encode(Random.Range(100000, int.MaxValue)),
                 Properties = new Dictionary<string, object>()
             };
-            WelnoNexProfileData player = new WelnoNexProfileData(profile);
             // Same skin rule as the opponent fetcher: the player's own gender.
-            player.CustomizationSkin = user.isMale ? "Male" : "Female";
-            return player;
+            return new WelnoNexProfileData(profile) { CustomizationSkin = user.isMale ? "Male" : "Female" };
         }
 
         /// <summary>
-        /// Points the static tournament's matchups at this scene's cards and handlers.
+        /// Points the bracket's matchups at this scene's cards, in the tournament's skin.
         /// </summary>
-        private void BindMatchups()
+        private void Bind()
         {
             TournamentSkin skin = tournamentData.Skin == TournamentConfig.WIMBLEDON_SKIN ? wimbledonSkin : welnoNexSkin;
-
             Bind(tournament.FirstQuartersMatchup, firstQuartersUI, skin);
             Bind(tournament.SecondQuartersMatchup, secondQuartersUI, skin);
             Bind(tournament.ThirdQuartersMatchup, thirdQuartersUI, skin);
@@ -156,41 +94,22 @@ namespace Selrolor.WelnoNex
             Bind(tournament.FinalsMatchup, finalsUI, skin);
         }
 
-        private void Bind(TournamentMatchup matchup, TournamentMatchupUI matchupUI, TournamentSkin skin)
+        private static void Bind(TournamentMatchup matchup, TournamentMatchupUI matchupUI, TournamentSkin skin)
         {
             matchup.MatchupUI = matchupUI;
-            matchup.FinishedMatchup = OnFinishedMatchup;
-
-            if (matchupUI && skin != null)
-            {
-                matchupUI.SetSkin(skin);
-            }
+            matchupUI.SetSkin(skin);
         }
 
         /// <summary>
-        /// Raised for the player's matchups only. A loss ends the tournament; winning the final pays the
-        /// reward.
+        /// Raised when the player's final is played: winning it pays the tournament's reward.
         /// </summary>
-        private void OnFinishedMatchup(WelnoNexProfileData winner)
+        private static void OnFinishedFinal(WelnoNexProfileData winner)
         {
-            if (winner != UserDataManager.Instance.ProfileManager.UserProfile)
+            if (winner == UserDataManager.Instance.ProfileManager.UserProfile)
             {
-                tournament = null;
-            }
-            else if (tournament.FinalsMatchup.State == MatchupState.Completed)
-            {
-                tournament = null;
                 KeyValuePair<string, uint> reward = new KeyValuePair<string, uint>(tournamentData.RewardType, tournamentData.Reward);
                 PopupManager.Instance.ShowCollectRewardPopup(reward, ScriptLocalization.TOURNAMENT_REWARD, CollectRewardType.LocalAndBelvinia, PopupManager.PopupPriority.High, null);
             }
-        }
-
-        private void Leave()
-        {
-            // Leaving gives up the tournament.
-            tournament = null;
-            currentMatchup = null;
-            WelnoNexSceneManager.LoadScene(RGScenes.OutGameMainMenuScene);
         }
     }
 }
