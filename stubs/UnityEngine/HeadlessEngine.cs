@@ -194,6 +194,9 @@ namespace UnityEngine
             SceneManager.RaiseLoaded(scene, add ? LoadSceneMode.Additive : LoadSceneMode.Single);
         }
 
+        // A prefab asset: a template outside the scene, as the host's scene files may describe.
+        public static GameObject NewPrefab(string name) => new GameObject(name, false);
+
         public static Component Spawn(Type componentType, string name)
         {
             var g = new GameObject(name);
