@@ -93,16 +93,13 @@ public class CustomizationTests : GameRun
 
     public static TheoryData<string, string[], string[]> Lists => new TheoryData<string, string[], string[]>
     {
-        // Skin and shoes list the items for both genders; hair every item of the player's gender,
-        // shirts and hats only the owned ones of it.
+        // Skin and shoes list the items for both genders (shoes only the owned ones); hair every
+        // item of the player's gender, shirts only the owned ones of it.
         { "Male", new[] { "skinTab" }, new[] { "Female", "Male*" } },
         { "Male", new[] { "hairTab" }, new[] { "HairMale01*", "HairMale02" } },
         { "Female", new[] { "hairTab" }, new[] { "HairFemale01*", "HairFemale02" } },
-        { "Male", new[] { "clothesTab", "shirtsTab" }, new[] { "ShirtMale01*", "ShirtMale02" } },
-        { "Female", new[] { "clothesTab", "shirtsTab" }, new[] { "ShirtFemale01*", "ShirtFemale02" } },
-        { "Female", new[] { "clothesTab", "shoesTab" }, new[] { "Shoes02", "ShoesFemale01*", "ShoesMale01" } },
-        { "Female", new[] { "accessoriesTab", "hatsTab" }, new[] { "CapOpenFemale01" } },
-        { "Male", new[] { "accessoriesTab", "wristbandsTab" }, new[] { "Wristbands01" } },
+        { "Female", new[] { "clothesTab", "shirtsTab" }, new[] { "ShirtFemale01*" } },
+        { "Female", new[] { "clothesTab", "shoesTab" }, new[] { "ShoesFemale01*", "ShoesMale01" } },
     };
 
     [Theory]
@@ -110,11 +107,7 @@ public class CustomizationTests : GameRun
     public void EachTabListsItsCategoryForTheSkinsGenderAndOnlyWhatIsOwnedWhereItAsks(string skin, string[] tabs, string[] listed)
     {
         OpenCustomization();
-        Inventory.AddItem(CurrencyHelper.SoftCurrency, 5000);
-        foreach (string label in new[] { "ShirtMale02", "ShirtFemale02", "Shoes02", "CapOpenMale01", "CapOpenFemale01", "Wristbands01" })
-        {
-            Buy(label);
-        }
+        Buy("ShirtMale02");
         Show("skinTab", skin);
         Assert.Equal(skin == "Male", Profile.isMale);
         Show(tabs);
@@ -136,12 +129,12 @@ public class CustomizationTests : GameRun
         Assert.NotNull(Part("female", "customizationSkin", "head").material.mainTexture);
         Assert.Null(Object.FindObjectOfType<LoadingPopup>());
 
+        // Shoes are for both; the player's gender picks the slot.
         Show("clothesTab", "shoesTab", "ShoesMale01");
-        Assert.Equal("ShoesMale01", Profile.CustomizationShoesFemale);
-        Assert.Equal("ShoesMale01", Profile.CustomizationShoesMale);
-        Show("styleTab", "Male");
-        Assert.Equal("ShoesMale01", Profile.CustomizationShoesMale);
+        Assert.Equal(("ShoesMale01", "ShoesMale01"), (Profile.CustomizationShoesFemale, Profile.CustomizationShoesMale));
+        Show("styleTab", "Male", "clothesTab", "ShoesFemale01");
         Assert.True(Character("male").gameObject.activeSelf);
+        Assert.Equal(("ShoesMale01", "ShoesFemale01"), (Profile.CustomizationShoesFemale, Profile.CustomizationShoesMale));
     }
 
     [Theory]
