@@ -7,7 +7,7 @@ namespace Selrolor.WelnoNex
 {
     /// <summary>
     /// Runs the device back key: the last sub action pushed by an open popup or panel, else the
-    /// scene's base action. Sub actions stay until their owner removes them.
+    /// scene's base action.
     /// </summary>
     public class BackButtonManager : MonoBehaviour
     {
@@ -47,12 +47,13 @@ namespace Selrolor.WelnoNex
         }
 
         /// <summary>
-        /// A null action swallows the key while its owner is open; playSound plays the button
-        /// sound when the key runs it.
+        /// A null action swallows the key while its owner is open. An action added with
+        /// removedByOwner stays until its owner removes it; any other is taken off when the key
+        /// runs it.
         /// </summary>
-        public void AddSubBackAction(Action action, bool playSound = false)
+        public void AddSubBackAction(Action action, bool removedByOwner = false)
         {
-            subActions.Add(new KeyValuePair<Action, bool>(action, playSound));
+            subActions.Add(new KeyValuePair<Action, bool>(action, removedByOwner));
         }
 
         public void RemoveLastAction()
@@ -71,9 +72,9 @@ namespace Selrolor.WelnoNex
                 return;
             }
             var last = subActions[subActions.Count - 1];
-            if (last.Value)
+            if (last.Key != null && !last.Value)
             {
-                MasterAudioHelper.PlayButtonSound();
+                subActions.RemoveAt(subActions.Count - 1);
             }
             last.Key?.Invoke();
         }

@@ -44,12 +44,17 @@ namespace DarkTonic.MasterAudio
         public static float PlaylistMasterVolume
         {
             get { return playlistVolume; }
-            set { playlistVolume = Mathf.Clamp01(value); }
+            set
+            {
+                playlistVolume = Mathf.Clamp01(value);
+                Debug.Log("MasterAudio: playlist volume " + playlistVolume);
+            }
         }
 
         public static void SetBusVolumeByName(string busName, float newVolume)
         {
             BusVolumes[busName] = Mathf.Clamp01(newVolume);
+            Debug.Log("MasterAudio: bus " + busName + " volume " + BusVolumes[busName]);
         }
 
         public static PlaySoundResult PlaySound(string sType)
