@@ -617,7 +617,7 @@ namespace Selrolor.WelnoNex
         public int SagaMapEnergy
         {
             get { return GetPropertyValueOrDefault<int>("SagaMapEnergy", EnergyInfo.MAX_ENERGY); }
-            set { SetPropertyValue("SagaMapEnergy", value, true); }
+            set { SetPropertyValue("SagaMapEnergy", value, true); NotifyProfileUpdate(); }
         }
 
         /// <summary>

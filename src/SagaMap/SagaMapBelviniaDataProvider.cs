@@ -207,6 +207,7 @@ namespace Selrolor.WelnoNex.SagaMap
 
         private void Update()
         {
+            UpdateHearts();
         }
 
         public void UpdateHearts()

@@ -102,7 +102,9 @@ namespace Selrolor.WelnoNex.UI
 
         public T ShowCustomPopup<T>(T prefab, PopupPriority priority = PopupPriority.Medium) where T : Component
         {
-            return Show(prefab, priority);
+            // A screen's own popup opens on that scene's canvas, among the objects it works with.
+            Canvas canvas = Array.Find(FindObjectsOfType<Canvas>(), c => c.transform.parent == null);
+            return Show(prefab, priority, canvas != null ? canvas.transform : null);
         }
 
         public void ShowConfetti()
@@ -110,9 +112,9 @@ namespace Selrolor.WelnoNex.UI
             Instantiate(confettiPrefab, transform).gameObject.SetActive(true);
         }
 
-        private T Show<T>(T prefab, PopupPriority priority) where T : Component
+        private T Show<T>(T prefab, PopupPriority priority, Transform parent = null) where T : Component
         {
-            T popup = Instantiate(prefab, transform);
+            T popup = Instantiate(prefab, parent != null ? parent : transform);
             var basePopup = popup.GetComponent<BasePopup>();
             if (basePopup != null)
             {
@@ -125,7 +127,7 @@ namespace Selrolor.WelnoNex.UI
 
         private void Place(Transform popup, PopupPriority priority)
         {
-            shownPopups.Remove(popup);
+            shownPopups.RemoveAll(p => p == null || p == popup);
             var basePopup = popup.GetComponent<BasePopup>();
             if (basePopup != null)
             {
@@ -136,7 +138,7 @@ namespace Selrolor.WelnoNex.UI
             shownPopups.Insert(index < 0 ? shownPopups.Count : index, popup);
             for (int i = 0; i < shownPopups.Count; i++)
             {
-                shownPopups[i].SetSiblingIndex(i);
+                shownPopups[i].SetAsLastSibling();
             }
         }
 
