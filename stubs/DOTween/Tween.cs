@@ -402,7 +402,8 @@ namespace DG.Tweening
                     }
                     else if (!e.tween.killed && time >= e.at && !(e.tween.started && e.tween.IsComplete && time - e.at >= e.tween.Span))
                     {
-                        SeekChild(e.tween, time - e.at);
+                        // A child that the time has passed ends exactly, whatever the rounding of at + span.
+                        SeekChild(e.tween, time >= e.at + e.tween.Span ? e.tween.Span : time - e.at);
                     }
                 }
             }
