@@ -62,7 +62,46 @@ public class CustomizationTests : GameRun
     static Renderer Part(string gender, string part, string renderer) => Character(gender).transform.Find(part).Find(renderer).GetComponent<Renderer>();
 
     [Fact]
-    public void ABoughtHatIsListedOwnedAndEquippingItPutsItOnTheCharacterAndSurvivesARestart()
+    public void ABagBoughtFromCustomizationListsItsItemsThereAndTheOneEquippedStaysOnAfterARestart()
+    {
+        OpenCustomization();
+        Show("clothesTab");
+        Assert.Equal(new[] { "ShirtMale01*" }, Listed());
+
+        Tap("bagsButton");
+        Assert.True(RunUntilScene("OutGameMainShopScene", 120));
+        HeadlessEngine.Run(10);
+        Tap("buyButton");
+        Assert.True(RunUntilScene("OutGameGachaBagScene", 120));
+        HeadlessEngine.Run(30);
+        for (int i = 0; i <= 3; i++)
+        {
+            Show("bagButton");
+            HeadlessEngine.Run(i == 0 ? 120 : 60);
+        }
+        Assert.Equal(5000u - 2000u, Inventory.SoftCurrency);
+        // The first standard bag of a new device draws the same shirt three times.
+        Assert.Equal(3u, Inventory.GetItemQuantity("ShirtMale02"));
+
+        // The first bag's popup leads to customization.
+        Tap("button");
+        Assert.True(RunUntilScene("OutGameCustomizationScene", 120));
+        Show("clothesTab");
+        Assert.Equal(new[] { "ShirtMale01*", "ShirtMale02" }, Listed());
+        Assert.True(Object.FindObjectOfType<CustomizationSceneController>().transform.Find("content").GetChild(1).Find("duplicate").gameObject.activeSelf);
+
+        Show("ShirtMale02");
+        Assert.Equal(new[] { "ShirtMale01", "ShirtMale02*" }, Listed());
+        Assert.Equal("ShirtMale02", Profile.CustomizationShirtMale);
+        Assert.Null(Object.FindObjectOfType<LoadingPopup>());
+
+        OpenCustomization(newDevice: false);
+        Show("clothesTab");
+        Assert.Equal(new[] { "ShirtMale01", "ShirtMale02*" }, Listed());
+    }
+
+    [Fact]
+    public void ABoughtClosedCapIsListedOwnedAndEquippingItPutsItOnTheCharacterOverTheHair()
     {
         OpenCustomization();
         Show("accessoriesTab", "hatsTab");
@@ -83,12 +122,6 @@ public class CustomizationTests : GameRun
         Assert.False(Part("male", "customizationHat", "openCap").enabled);
         Assert.False(Part("male", "customizationHat", "hair").enabled);
         Assert.Null(Object.FindObjectOfType<LoadingPopup>());
-
-        OpenCustomization(newDevice: false);
-        Assert.Equal("CapClosedMale01", Profile.CustomizationHatMale);
-        Assert.True(Part("male", "customizationHat", "closedCap").enabled);
-        Show("accessoriesTab", "hatsTab");
-        Assert.Equal(new[] { "CapClosedMale01*" }, Listed());
     }
 
     public static TheoryData<string, string[], string[]> Lists => new TheoryData<string, string[], string[]>
