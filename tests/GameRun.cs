@@ -24,7 +24,7 @@ public abstract class GameRun
     /// <summary>A first start on a new device: no account, no saved settings.</summary>
     protected static void NewDevice()
     {
-        HeadlessEngine.Reset();
+        Quit();
         ServerStandIn.Reset();
         FB.LogOut();
         PlayerPrefs.DeleteAll();
@@ -34,8 +34,16 @@ public abstract class GameRun
     /// <summary>Quits the game and starts it again on the same device.</summary>
     protected static void Restart()
     {
-        HeadlessEngine.Reset();
+        Quit();
         Program.Start();
+    }
+
+    /// <summary>Ends the game as quitting would: the engine and the screen history start anew.</summary>
+    static void Quit()
+    {
+        HeadlessEngine.Reset();
+        var history = (System.Collections.IList)typeof(Selrolor.WelnoNex.WelnoNexSceneManager).GetField("sceneList", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+        history.Clear();
     }
 
     protected static bool RunUntilScene(string scene, int maxFrames = 1200)

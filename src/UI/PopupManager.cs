@@ -103,7 +103,7 @@ namespace Selrolor.WelnoNex.UI
         public T ShowCustomPopup<T>(T prefab, PopupPriority priority = PopupPriority.Medium) where T : Component
         {
             // A screen's own popup opens on that scene's canvas, among the objects it works with.
-            Canvas canvas = Array.Find(FindObjectsOfType<Canvas>(), c => c.transform.parent == null);
+            Canvas canvas = Array.Find(FindObjectsOfType<Canvas>(), c => c.transform.parent == null && c.transform != transform);
             return Show(prefab, priority, canvas != null ? canvas.transform : null);
         }
 
