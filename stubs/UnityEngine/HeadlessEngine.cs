@@ -507,7 +507,6 @@ namespace UnityEngine
             StopCoroutines(mb);
             invokes.RemoveAll(e => ReferenceEquals(e.owner, mb));
             behaviours.RemoveAll(x => ReferenceEquals(x, mb));
-            mb.destroyed = true;
         }
 
         internal static IEnumerable<Component> FindComponents(Type type)
