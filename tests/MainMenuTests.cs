@@ -193,9 +193,10 @@ public class MainMenuTests : GameRun
     }
 
     [Fact]
-    public void BadgesShowPendingAchievementsAndNewItemsAndTheDailyReminderIsPushedBack()
+    public void TheMenuShowsCurrenciesAndBadgesAndPushesTheDailyReminderBack()
     {
         OpenMenu(setUp: OnlyTheTokenOfferLeft);
+        Assert.Equal(new[] { 5000u.ToString("N0"), 20u.ToString("N0") }, Texts<InventoryCurrencyUI>());
         Assert.False(Shown("achievementNotification"));
         Assert.False(Shown("customizationPendingNotification"));
         var reminder = AndroidLocalNotification.Scheduled.Single(n => n.Id == 3);
