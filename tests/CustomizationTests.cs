@@ -3,6 +3,7 @@ using Selrolor.Belvinia;
 using Selrolor.Belvinia.Entities;
 using Selrolor.Belvinia.Server;
 using Selrolor.WelnoNex;
+using Selrolor.WelnoNex.Tutorial;
 using Selrolor.WelnoNex.UI;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,17 +19,26 @@ public class CustomizationTests : GameRun
     {
         if (newDevice)
         {
+            // A new device is sent to the saga map first; the menu then stays once the first part of
+            // the tutorial, today's minigame and the menu's prompts are behind.
             NewDevice();
             Program.Start();
+            Assert.True(RunUntilScene("OutGameSagaMapScene"));
+            RGTutorial_PlayerPrefs.SetIsFirstPartIsCompleted(true);
+            Profile.LastMinigamePlayedTime = UserDataManager.Instance.GetCurrentTime();
+            Profile.GotFirstBag = true;
+            Profile.ReceivedRewardForLevel = 1;
+            Profile.LastPurchasedStarterPack = 1;
+            WelnoNexSceneManager.LoadScene(RGScenes.OutGameMainMenuScene);
         }
         else
         {
             Restart();
         }
         Assert.True(RunUntilScene("OutGameMainMenuScene"));
+        HeadlessEngine.Run(60);
         atMenu?.Invoke();
-        Assert.True(Program.Execute("add CustomizationButton"));
-        Tap("CustomizationButton");
+        Tap("customizationButton");
         Assert.True(RunUntilScene("OutGameCustomizationScene", 120));
         HeadlessEngine.Run(60);
     }
