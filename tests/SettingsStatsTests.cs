@@ -304,6 +304,7 @@ public class SettingsStatsTests : GameRun
     public void TheOptionsPopupAnswersOnceAndTheBackKeyCountsAsNo(string button, string answer)
     {
         NewStart();
+        HeadlessEngine.Run(300);
         string answered = "";
         BackButtonManager.Instance.SetBaseBackAction(() => answered += " back");
         PopupManager.Instance.ShowOptionsPopup("QUESTION", "YES", "NO", () => answered += "yes", () => answered += "no", PopupManager.PopupPriority.Medium);
