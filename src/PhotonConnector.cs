@@ -46,7 +46,7 @@ namespace Selrolor.WelnoNex
         {
             Debug.LogWarning("PhotonConnector.ConnectToPhoton");
             PhotonNetwork.logLevel = PhotonLogLevel.ErrorsOnly;
-            PhotonNetwork.autoJoinLobby = true;
+            PhotonNetwork.autoJoinLobby = false;
             PhotonNetwork.automaticallySyncScene = false;
             // Only clients that connect with the same game version string are matched together.
             PhotonNetwork.ConnectUsingSettings(GAME_VERSION);

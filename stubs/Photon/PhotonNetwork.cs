@@ -203,6 +203,19 @@ public static class PhotonNetwork
         return inRoom && room.players.Contains(remote) ? Spawn(remote, prefabName, position, rotation) : null;
     }
 
+    // The process's Photon object is gone (the game quit): the connection, its rooms and pending answers go with it.
+    internal static void Drop()
+    {
+        jobs.Clear();
+        rooms.Clear();
+        spawned.Clear();
+        connected = connecting = busy = leaving = false;
+        room = null;
+        handler = null;
+        player.ID = -1;
+        player.customProperties.Clear();
+    }
+
     internal static PhotonPlayer FindPlayer(int id)
     {
         return room == null || id <= 0 ? null : room.players.FirstOrDefault(p => p.ID == id);
@@ -453,5 +466,10 @@ internal class PhotonHandler : MonoBehaviour
     private void Update()
     {
         PhotonNetwork.Tick();
+    }
+
+    private void OnDestroy()
+    {
+        PhotonNetwork.Drop();
     }
 }

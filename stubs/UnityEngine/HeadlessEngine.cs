@@ -42,7 +42,8 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            return AllObjects.FirstOrDefault(g => g.name == name);
+            // Of several objects of one name, the one a person can use: active, with no control switched off.
+            return AllObjects.Where(g => g.name == name).OrderBy(g => !g.activeInHierarchy || g.GetComponents<UI.Selectable>().Any(s => !s.IsInteractable())).FirstOrDefault();
         }
 
         public static void Reset()
