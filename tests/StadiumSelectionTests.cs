@@ -19,12 +19,18 @@ public class StadiumSelectionTests : GameRun
 
     static WelnoNexInventoryManager Inventory => UserDataManager.Instance.InventoryManager;
 
+    static bool profileAsked;
+    static readonly Action AskedForProfile = () => profileAsked = true;
+
     /// <summary>A new device signs in and reaches the main menu; Photon starts disconnected.</summary>
     static void SignIn()
     {
         NewDevice();
         OpponentProfileFetcher.selectedProfiles = null;
         SROptions.Current.PvpUnlocked = false;
+        profileAsked = false;
+        GameEventsHub.ReadyToFetchProfile -= AskedForProfile;
+        GameEventsHub.ReadyToFetchProfile += AskedForProfile;
         Program.Start();
         Assert.True(RunUntilScene("OutGameMainMenuScene"));
     }
@@ -77,12 +83,8 @@ public class StadiumSelectionTests : GameRun
     /// </summary>
     static void RunUntilOpponentAndFee(Func<bool> done, int frames = 600)
     {
-        bool asked = false;
-        Action ask = () => asked = true;
-        GameEventsHub.ReadyToFetchProfile += ask;
         Frames(60);
-        GameEventsHub.ReadyToFetchProfile -= ask;
-        if (!asked)
+        if (!profileAsked)
         {
             GameEventsHub.ReadyToFetchProfile();
         }
@@ -208,13 +210,13 @@ public class StadiumSelectionTests : GameRun
     }
 
     /// <summary>Loads the match scene as a card does, in the given matchmaking mode.</summary>
-    static void StartMatch(InGameMode mode, InGameMatchmakingMode matchmaking, string stadium = "stadium1", uint fee = 250)
+    static void StartMatch(InGameMode mode, InGameMatchmakingMode matchmaking, string stadium = "stadium1", uint fee = 250, WelnoNexProfileBaseData opponent = null)
     {
         InOutGameExchangeLayer.GameMode = mode;
         InOutGameExchangeLayer.MatchmakingMode = matchmaking;
         InOutGameExchangeLayer.MatchmakingStadiumId = stadium;
         InOutGameExchangeLayer.MatchmakingStadiumFee = fee;
-        InOutGameExchangeLayer.OpponentProfile = null;
+        InOutGameExchangeLayer.OpponentProfile = opponent;
         SceneManager.LoadScene(RGScenes.InGameGameScene.name);
         Assert.True(RunUntilScene("InGameGameScene"));
         Frames(10);
@@ -281,14 +283,19 @@ public class StadiumSelectionTests : GameRun
         }
     }
 
-    [Fact]
-    public void AnOfflineMatchNeverJoinsARoom()
+    [Theory]
+    [InlineData(InGameMode.Matchmaking, InGameMatchmakingMode.Offline_VersusAI, "stadium1")]
+    [InlineData(InGameMode.Practice, InGameMatchmakingMode.OnlinePVP_JoinOrCreate, "stadium0")]
+    [InlineData(InGameMode.Tutorial, InGameMatchmakingMode.OnlinePVP_Create, "stadium0")]
+    public void OfflineMatchesNeverJoinARoomAndPracticeAndTutorialPlayOfflineInTheFirstStadium(InGameMode mode, InGameMatchmakingMode matchmaking, string stadium)
     {
         SignIn();
-        StartMatch(InGameMode.Matchmaking, InGameMatchmakingMode.Offline_VersusAI);
+        StartMatch(mode, matchmaking);
         Frames(30);
         Assert.True(PhotonNetwork.connected);
         Assert.False(PhotonNetwork.inRoom);
+        Assert.Equal(InGameMatchmakingMode.Offline_VersusAI, InOutGameExchangeLayer.MatchmakingMode);
+        Assert.Equal(stadium, InOutGameExchangeLayer.MatchmakingStadiumId);
     }
 
     [Theory]
@@ -341,12 +348,13 @@ public class StadiumSelectionTests : GameRun
         SignIn();
         AddServerProfile("Rival");
         uint coins = Inventory.SoftCurrency;
+        var bracketOpponent = new WelnoNexAIProfileData();
         bool charged = false;
         Action onCharged = () => charged = true;
         GameEventsHub.OnFeeCharged += onCharged;
         try
         {
-            StartMatch(InGameMode.Tournament, InGameMatchmakingMode.Offline_VersusAI);
+            StartMatch(InGameMode.Tournament, InGameMatchmakingMode.Offline_VersusAI, opponent: bracketOpponent);
             RunUntilOpponentAndFee(() => charged);
         }
         finally
@@ -354,7 +362,7 @@ public class StadiumSelectionTests : GameRun
             GameEventsHub.OnFeeCharged -= onCharged;
         }
         Assert.True(charged);
-        Assert.Null(InOutGameExchangeLayer.OpponentProfile);
+        Assert.Same(bracketOpponent, InOutGameExchangeLayer.OpponentProfile);
         Assert.Equal(coins, Inventory.SoftCurrency);
     }
 }
