@@ -10,11 +10,13 @@ namespace Selrolor.WelnoNex
         private void OnEnable()
         {
     		AdinCubeInterstitialEventManager.OnAdHidden += OnAdHidden;
+            GameRulesManager.AdRequstedEvent += LaunchAdIfIsReady;
         }
 
         private void OnDisable()
         {
     		AdinCubeInterstitialEventManager.OnAdHidden -= OnAdHidden;
+            GameRulesManager.AdRequstedEvent -= LaunchAdIfIsReady;
         }
 
         private void OnAdHidden()

@@ -166,12 +166,20 @@ namespace UnityEngine
         {
         }
 
-        static GameObject BuildPrefab(JObject desc, Transform parent, string name)
+        // A component is a type name, or {"type", "fields"}: fields take plain values ("enabled" too), and for
+        // references a child's path or another prefab's name.
+        static GameObject BuildPrefab(JObject desc, Transform parent, string name, List<KeyValuePair<Component, JToken>> built = null)
         {
             var g = new GameObject((string)desc["name"] ?? name, false);
+            bool top = built == null;
+            built = built ?? new List<KeyValuePair<Component, JToken>>();
             if (parent != null)
             {
                 g.transform.SetParent(parent, false);
+            }
+            if (desc["position"] is JArray p)
+            {
+                g.transform.localPosition = new Vector3((float)p[0], (float)p[1], (float)p[2]);
             }
             if ((bool?)desc["active"] == false)
             {
@@ -179,19 +187,51 @@ namespace UnityEngine
             }
             foreach (JToken child in desc["children"] ?? new JArray())
             {
-                BuildPrefab((JObject)child, g.transform, "child");
+                BuildPrefab((JObject)child, g.transform, "child", built);
             }
             foreach (JToken c in desc["components"] ?? new JArray())
             {
-                Type t = HeadlessEngine.FindType((string)c);
+                string typeName = c is JObject o ? (string)o["type"] : (string)c;
+                Type t = HeadlessEngine.FindType(typeName);
                 if (t == null)
                 {
-                    Debug.LogWarning("Prefab component type not found: " + c);
+                    Debug.LogWarning("Prefab component type not found: " + typeName);
                     continue;
                 }
-                HeadlessEngine.FillReferences(g.GetComponent(t) ?? g.AddComponent(t));
+                built.Add(new KeyValuePair<Component, JToken>(g.GetComponent(t) ?? g.AddComponent(t), (c as JObject)?["fields"]));
+            }
+            if (top)
+            {
+                built.ForEach(b => SetFields(b.Key, b.Value as JObject, g.transform));
+                built.ForEach(b => HeadlessEngine.FillReferences(b.Key));
             }
             return g;
+        }
+
+        static void SetFields(Component c, JObject fields, Transform root)
+        {
+            if (fields == null)
+            {
+                return;
+            }
+            JsonUtility.FromJsonOverwrite(fields.ToString(), c);
+            if (c is Behaviour b && fields["enabled"] != null)
+            {
+                b.enabled = (bool)fields["enabled"];
+            }
+            foreach (var f in HeadlessEngine.SerializedFields(c.GetType(), false).Where(f => fields[f.Name] != null))
+            {
+                Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+                if (!typeof(Object).IsAssignableFrom(t))
+                {
+                    continue;
+                }
+                Object[] found = (fields[f.Name] as JArray ?? new JArray(fields[f.Name])).Select(path => root.Find((string)path) ?? Load<GameObject>((string)path).transform)
+                    .Select(x => x == null ? null : t == typeof(GameObject) ? x.go : t == typeof(Transform) ? x : (Object)x.GetComponent(t)).ToArray();
+                var array = Array.CreateInstance(t, found.Length);
+                Array.Copy(found, array, found.Length);
+                f.SetValue(c, f.FieldType.IsArray ? array : found[0]);
+            }
         }
 
         static Object FromJsonFile(string file, Type type)

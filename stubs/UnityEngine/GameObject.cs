@@ -93,6 +93,10 @@ namespace UnityEngine
             {
                 return tr;
             }
+            // Added before what it requires, so two components that require each other are added once.
+            var c = (Component)Activator.CreateInstance(type, true);
+            c.go = this;
+            comps.Add(c);
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
                 foreach (Type req in rc.types)
@@ -103,9 +107,6 @@ namespace UnityEngine
                     }
                 }
             }
-            var c = (Component)Activator.CreateInstance(type, true);
-            c.go = this;
-            comps.Add(c);
             if (c is MonoBehaviour mb)
             {
                 HeadlessEngine.RefreshBehaviour(mb);
