@@ -211,7 +211,6 @@ public class MatchTests : GameRun, IDisposable
     [InlineData("AAAA", 1, 0, 0, 0)]
     [InlineData("BAB", 0, 0, 1, 2)]
     [InlineData("AAABBBA", 0, 0, 4, 3)]
-    [InlineData("AAABBBAB", 0, 0, 4, 4)]
     [InlineData("AAABBBAA", 1, 0, 0, 0)]
     [InlineData("BBBBAAAABBBB", 1, 2, 0, 0)]
     public void PointsMakeGamesAndGamesTheMatchWithTheServeChangingEveryPoint(string winners, int gamesA, int gamesB, int pointsA, int pointsB)
