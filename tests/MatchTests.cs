@@ -4,6 +4,7 @@ using System.Linq;
 using Selrolor.Belvinia.Server;
 using Selrolor.WelnoNex;
 using Selrolor.WelnoNex.Character;
+using Tutorial = Selrolor.WelnoNex.Tutorial;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -70,11 +71,11 @@ public class MatchTests : GameRun, IDisposable
 
     /// <summary>
     /// Plays the local character with the screen joystick as a player does: hold and release to serve, hold when
-    /// the hint to get ready shows, release when the ball meets the return aid's mark.
+    /// the hint to get ready shows, release when the ball meets the return aid's mark or the hint says so.
     /// </summary>
     sealed class Player : IDisposable
     {
-        bool serve, ready, aid, held;
+        bool serve, ready, aid, release, held;
         int releaseIn = -1, heldFrames;
         float ballZ, idealZ;
         bool ballWasForMe;
@@ -84,6 +85,7 @@ public class MatchTests : GameRun, IDisposable
         {
             GameEventsHub.LocalPlayerServes.AddListener(OnServe);
             GameEventsHub.OnTutorialJoystickPrepareTime += OnReady;
+            GameEventsHub.OnTutorialJoystickReleaseTime += OnRelease;
             GameEventsHub.ReturnAidShow += OnAid;
         }
 
@@ -91,11 +93,13 @@ public class MatchTests : GameRun, IDisposable
         {
             GameEventsHub.LocalPlayerServes.RemoveListener(OnServe);
             GameEventsHub.OnTutorialJoystickPrepareTime -= OnReady;
+            GameEventsHub.OnTutorialJoystickReleaseTime -= OnRelease;
             GameEventsHub.ReturnAidShow -= OnAid;
         }
 
         void OnServe() => serve = true;
         void OnReady() => ready = true;
+        void OnRelease() => release = true;
         void OnAid(float ball, float ideal)
         {
             aid = true;
@@ -138,23 +142,26 @@ public class MatchTests : GameRun, IDisposable
                 held = true;
                 heldFrames = 0;
             }
-            else if (held && ((aid && Math.Abs(ballZ - idealZ) < 0.25f) || ++heldFrames > 180))
+            else if (held && (release || (aid && Math.Abs(ballZ - idealZ) < 0.25f) || ++heldFrames > 180))
             {
                 command = "release Joystick";
                 held = false;
             }
-            ready = aid = false;
+            ready = aid = release = false;
             Assert.True(Program.Execute(command ?? "wait 1"));
         }
     }
 
-    [Fact]
-    public void ASoloLevelIsPlayedWithTheJoystickToTheGameOverScreenAndBackToTheMap()
+    /// <summary>The first level (index 0) stops the ball until the player holds and lets go as the hints say.</summary>
+    [Theory]
+    [InlineData(0)]
+    [InlineData(2)]
+    public void ASoloLevelIsPlayedWithTheJoystickToTheGameOverScreenAndBackToTheMap(int level)
     {
-        StartMatch(InGameMode.SoloMode, "stadium0", 1, p => p.SagaMapLevelProgress = new List<object> { 400, 400 }, 2);
+        StartMatch(InGameMode.SoloMode, "stadium0", 1, p => p.SagaMapLevelProgress = Enumerable.Repeat<object>(400, level).ToList(), level);
         using (var player = new Player())
         {
-            player.PlayUntilScene("OutGameGameOver", 12000);
+            player.PlayUntilScene("OutGameGameOver", 20000);
             Assert.True(player.OpponentReturns > 0);
         }
         Assert.Equal("OutGameGameOver", SceneManager.GetActiveScene().name);
@@ -163,10 +170,10 @@ public class MatchTests : GameRun, IDisposable
         Assert.Equal(new[] { 0, 0, 0, 0 }, scores.First());
         Assert.Equal(1, Math.Max(last[0], last[1]));
         Assert.Equal(last[0] == 1, InOutGameExchangeLayer.PlayerHasWon);
-        if (InOutGameExchangeLayer.PlayerHasWon)
-        {
-            Assert.Equal(400, Convert.ToInt32(UserDataManager.Instance.ProfileManager.UserProfile.SagaMapLevelProgress[2]));
-        }
+        var progress = UserDataManager.Instance.ProfileManager.UserProfile.SagaMapLevelProgress;
+        Assert.Equal(InOutGameExchangeLayer.PlayerHasWon ? level + 1 : level, progress.Count);
+        Tutorial.RGTutorial_PlayerPrefs.RefreshCachedValues();
+        Assert.Equal(InOutGameExchangeLayer.PlayerHasWon && level == 0, Tutorial.RGTutorial_PlayerPrefs.GetIsFirstPartIsCompleted());
         HeadlessEngine.Run(200);
         Tap("Continue");
         Assert.True(RunUntilScene("OutGameSagaMapScene", 300));
