@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using DarkTonic.MasterAudio;
 using Selrolor.Belvinia.Server;
 using Selrolor.WelnoNex;
 using Selrolor.WelnoNex.Character;
@@ -213,16 +214,20 @@ public class MatchTests : GameRun, IDisposable
         Assert.Equal("OutGameStadiumSelectionScene", SceneManager.GetActiveScene().name);
     }
 
-    /// <summary>Each point ends as soon as the serve is struck: the ball is hit out on the loser's side.</summary>
+    /// <summary>
+    /// Each point ends as soon as the serve is struck: the ball is hit out on the loser's side. The referee calls the
+    /// score, and every third point ends with an interstitial ad.
+    /// </summary>
     [Theory]
-    [InlineData("AAAA", 1, 0, 0, 0)]
-    [InlineData("BAB", 0, 0, 1, 2)]
-    [InlineData("AAABBBA", 0, 0, 4, 3)]
-    [InlineData("AAABBBAA", 1, 0, 0, 0)]
-    [InlineData("BBBBAAAABBBB", 1, 2, 0, 0)]
-    public void PointsMakeGamesAndGamesTheMatchWithTheServeChangingEveryPoint(string winners, int gamesA, int gamesB, int pointsA, int pointsB)
+    [InlineData("AAAA", 1, 0, 0, 0, "Referee_Jeu")]
+    [InlineData("BAB", 0, 0, 1, 2, "Referee_30-15")]
+    [InlineData("AAABBBA", 0, 0, 4, 3, "Referee_Avantage")]
+    [InlineData("AAABBBAA", 1, 0, 0, 0, "Referee_Jeu")]
+    [InlineData("BBBBAAAABBBB", 1, 2, 0, 0, "Referee_JeuSetMatch")]
+    public void PointsMakeGamesAndGamesTheMatchWithTheServeChangingEveryPoint(string winners, int gamesA, int gamesB, int pointsA, int pointsB, string call)
     {
         StartMatch(InGameMode.SoloMode, "stadium0", 2);
+        int ads = AdinCube.Interstitial.Shown;
         Assert.True(RunUntil(() => scores.Count > 0, 600));
         foreach (char winner in winners)
         {
@@ -245,11 +250,15 @@ public class MatchTests : GameRun, IDisposable
         {
             Assert.True(RunUntilScene("OutGameGameOver", 600));
             Assert.False(InOutGameExchangeLayer.PlayerHasWon);
-            return;
         }
-        Assert.True(RunUntil(() => Characters().Any(c => c.GetComponent<GameCharacterServing>().enabled), 600));
-        bool aServes = Characters().Single(c => c.GetComponent<GameCharacterServing>().enabled).IsPlayerA;
-        Assert.Equal((pointsA + pointsB) % 2 == 0, aServes);
+        else
+        {
+            Assert.True(RunUntil(() => Characters().Any(c => c.GetComponent<GameCharacterServing>().enabled), 600));
+            bool aServes = Characters().Single(c => c.GetComponent<GameCharacterServing>().enabled).IsPlayerA;
+            Assert.Equal((pointsA + pointsB) % 2 == 0, aServes);
+        }
+        Assert.Equal(call, MasterAudio.PlayedSounds.Last(s => s.StartsWith("Referee_") && s != "Referee_Out" && s != "Referee_BalleDeMatch"));
+        Assert.Equal((winners.Length - (gamesB == 2 ? 1 : 0)) / 3, AdinCube.Interstitial.Shown - ads);
     }
 
     [Theory]
