@@ -313,4 +313,17 @@ public class MatchTests : GameRun, IDisposable
         pause.SendMessage("OnApplicationPause", false);
         Assert.Equal(lost, RunUntilScene("OutGameGameOver", 5));
     }
+
+    [Theory]
+    [InlineData(InGameMode.SoloMode, 60, "OutGameSagaMapScene")]
+    [InlineData(InGameMode.Matchmaking, 60, "OutGameStadiumSelectionScene")]
+    [InlineData(InGameMode.Matchmaking, 600, "InGameGameScene")]
+    public void TheBackKeyLeavesTheMatchOnlyBeforeItStarts(InGameMode mode, int frames, string scene)
+    {
+        StartMatch(mode, "stadium0", 1);
+        HeadlessEngine.Run(frames);
+        Program.Execute("key escape");
+        HeadlessEngine.Run(5);
+        Assert.Equal(scene, SceneManager.GetActiveScene().name);
+    }
 }
