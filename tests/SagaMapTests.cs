@@ -87,7 +87,6 @@ public class SagaMapTests : GameRun
 
         // What the match sets: its energy controller spends a piece for each point the opponent
         // wins, and the game over saves the won level as 400.
-        HeadlessEngine.Spawn<SagaEnergyController>();
         DeltaScore(true);
         for (int i = 0; i < EnergyInfo.HEART_PIECES; i++)
         {
