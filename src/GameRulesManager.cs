@@ -85,6 +85,10 @@ namespace Selrolor.WelnoNex
             // This reads the first-part flag, not a fourth-part one, so it always matches
             // wasFirstTutorialPartFinishedOnStart.
             wasFourthTutorialPartFinishedOnStart = RGTutorial_PlayerPrefs.GetIsFirstPartIsCompleted();
+            if (InOutGameExchangeLayer.GameMode == InGameMode.Tutorial)
+            {
+                RGTutorial_StaticTriggersHub.InvokeOnTutorialSessionStarted();
+            }
         }
 
         void OnEnable()

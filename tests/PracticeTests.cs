@@ -82,6 +82,24 @@ public class PracticeTests : GameRun
         Assert.Equal(InGameMode.Practice, InOutGameExchangeLayer.GameMode);
     }
 
+    [Theory]
+    [InlineData("tutorial1Button", InGameTutorialMode.FirstPart)]
+    [InlineData("tutorial2Button", InGameTutorialMode.SecondPart)]
+    [InlineData("tutorial4Button", InGameTutorialMode.FourthPart)]
+    public void ATutorialButtonStartsItsPartInTheMatchScene(string button, InGameTutorialMode mode)
+    {
+        StartToMainMenu();
+        Profile.FinishedTutorialPartFour = true;
+        WelnoNexSceneManager.LoadScene(RGScenes.OutGamePracticeScene);
+        Assert.True(RunUntilScene("OutGamePracticeScene"));
+        HeadlessEngine.Run(2);
+        Tap(button);
+        Assert.True(RunUntilScene("InGameGameScene"));
+        Assert.Equal(InGameMode.Tutorial, InOutGameExchangeLayer.GameMode);
+        Assert.Equal(mode, InOutGameExchangeLayer.TutorialMode);
+        Assert.NotNull(Object.FindObjectOfType<RGTutorial_FlowController>());
+    }
+
     // Completed parts, matches won and lost since the last part: tutorial buttons 1, 2, 4 usable, locks 2, 3, 4 shown.
     [Theory]
     [InlineData(0, 0, 0, "100", "000")]
@@ -196,5 +214,61 @@ public class PracticeTests : GameRun
         Assert.Equal(won, RGTutorial_PlayerPrefs.GetNumberOfMatchesWonAfterLastTutorial_Cached());
         Assert.Equal(lost, RGTutorial_PlayerPrefs.GetNumberOfMatchesLostAfterLastTutorial_Cached());
         Assert.Equal(won + lost, RGTutorial_PlayerPrefs.GetNumberOfMatchesPlayerAfterLastTutorial_Cached());
+    }
+
+    static GameObject Field(Component c, string name) => c.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c) is Component f ? f.gameObject
+        : (GameObject)c.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c);
+
+    /// <summary>Raises one of the match's events (GameEventsHub is internal to the game).</summary>
+    static void Hub(string name, params object[] args) => ((System.Delegate)HeadlessEngine.FindType("Selrolor.WelnoNex.GameEventsHub").GetField(name).GetValue(null)).DynamicInvoke(args);
+
+    // The press-hold-release hint: which of its visuals each joystick event shows (root, prepare, hold, release).
+    [Theory]
+    [InlineData("prepare", "1100")]
+    [InlineData("hold", "1010")]
+    [InlineData("release", "1001")]
+    [InlineData("hide", "0000")]
+    public void ThePressHoldReleaseHintFollowsTheJoystickEvents(string evt, string shown)
+    {
+        StartToMainMenu();
+        var hint = HeadlessEngine.Spawn<PressHoldReleaseTutorial>();
+        HeadlessEngine.Tick();
+        Assert.Equal("0000", string.Concat(new[] { "visualRoot", "prepareVisualRoot", "holdVisualRoot", "releaseVisualRoot" }.Select(n => Field(hint, n).activeSelf ? "1" : "0")));
+        switch (evt)
+        {
+            case "prepare": Hub("OnTutorialJoystickPrepareTime"); break;
+            case "hold": Hub("OnTutorialJoystickHoldTime", 1.25f); break;
+            case "release": Hub("OnTutorialJoystickReleaseTime"); break;
+            case "hide": Hub("OnTutorialJoystickPrepareTime"); Hub("OnTutorialJoystickHideTime"); break;
+        }
+        Assert.Equal(shown, string.Concat(new[] { "visualRoot", "prepareVisualRoot", "holdVisualRoot", "releaseVisualRoot" }.Select(n => Field(hint, n).activeSelf ? "1" : "0")));
+        if (evt == "hold")
+        {
+            var mask = Field(hint, "holdPanelFMask").GetComponent<RectTransform>();
+            Assert.Equal(0f, mask.offsetMax.y, 3);
+            Hub("OnTutorialJoystickHoldTime", 0.25f);
+            Assert.Equal(-75f, mask.offsetMax.y, 3);
+        }
+        Assert.True(PressHoldReleaseTutorial.ShouldBeEnabled());
+        Profile.FinishedTutorialPartFour = true;
+        Assert.False(PressHoldReleaseTutorial.ShouldBeEnabled());
+        Object.Destroy(hint.gameObject);
+        HeadlessEngine.Tick();
+    }
+
+    // Outside matchmaking and solo matches the information bars hide their bottom bar.
+    [Theory]
+    [InlineData(InGameMode.Matchmaking, false)]
+    [InlineData(InGameMode.SoloMode, false)]
+    [InlineData(InGameMode.Tutorial, true)]
+    [InlineData(InGameMode.Practice, true)]
+    public void TheInformationBarHiderHidesTheBottomBarOutsideMatchmakingAndSolo(InGameMode mode, bool hidden)
+    {
+        StartToMainMenu();
+        InOutGameExchangeLayer.GameMode = mode;
+        var hider = HeadlessEngine.Spawn<RGTutorial_InformationBarHider>();
+        HeadlessEngine.Tick();
+        var bottomBar = Field(Field(hider, "informationBars").GetComponent<Selrolor.WelnoNex.UI.InformationBarsController>(), "bottomBar").GetComponent<RectTransform>();
+        Assert.Equal(hidden ? -bottomBar.sizeDelta.y : 0f, bottomBar.anchoredPosition.y);
     }
 }
