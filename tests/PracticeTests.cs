@@ -97,7 +97,29 @@ public class PracticeTests : GameRun
         Assert.True(RunUntilScene("InGameGameScene"));
         Assert.Equal(InGameMode.Tutorial, InOutGameExchangeLayer.GameMode);
         Assert.Equal(mode, InOutGameExchangeLayer.TutorialMode);
-        Assert.NotNull(Object.FindObjectOfType<RGTutorial_FlowController>());
+        HeadlessEngine.Run(2);
+        Assert.True(Object.FindObjectOfType<RGTutorial_FlowController>().IsTutorialActive);
+    }
+
+    [Fact]
+    public void TheFirstPartFinishedInTheMatchIsSavedAndLeadsToTheSagaMap()
+    {
+        StartToMainMenu();
+        WelnoNexSceneManager.LoadScene(RGScenes.OutGamePracticeScene);
+        Assert.True(RunUntilScene("OutGamePracticeScene"));
+        HeadlessEngine.Run(2);
+        Tap("tutorial1Button");
+        Assert.True(RunUntilScene("InGameGameScene"));
+        HeadlessEngine.Run(2);
+        foreach (string action in "play,wait 40,tap,tap,reach,reach,reach,reach,reach,return,return,return,tap".Split(','))
+        {
+            Do(action);
+        }
+
+        Assert.True(RunUntilScene("OutGameSagaMapScene", 10));
+        Assert.True(Profile.FinishedTutorialPartOne);
+        Assert.Equal(400L, System.Convert.ToInt64(Profile.SagaMapLevelProgress[0]));
+        Assert.Equal(InGameTutorialMode.None, InOutGameExchangeLayer.TutorialMode);
     }
 
     // Completed parts, matches won and lost since the last part: tutorial buttons 1, 2, 4 usable, locks 2, 3, 4 shown.

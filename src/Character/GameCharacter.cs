@@ -61,6 +61,7 @@ namespace Selrolor.WelnoNex.Character
 		bool oftenMissModeEnabled = false;
 
 		Selrolor.WelnoNex.Tutorial.RGTutorial_EventHook tutorialEventHook = null;
+		bool wasBallReachedInTutorial = false;
 
 		void OnTutorialRequestsPauseReaction()
 		{
@@ -979,6 +980,12 @@ namespace Selrolor.WelnoNex.Character
 						{
 							if (tutorialEventHook.StateInfo.CurrentStep == RGTutorial_StepId.MoveTowardsTheBall_Task)
 							{
+								// The player coming within reach of the ball is reported once per ball.
+								if ((charIsReadyToHitTheBall || charIsReadyToHitTheBall2 || charIsReadyToPrepareForTheHit) && !wasBallReachedInTutorial && !IsAi)
+								{
+									wasBallReachedInTutorial = true;
+									RGTutorial_StaticTriggersHub.InvokeOnPlayerReachedBall();
+								}
 								charIsReadyToHitTheBall = false;
 								charIsReadyToPrepareForTheHit = false;
 								charIsReadyToHitTheBall2 = false;
@@ -1102,6 +1109,7 @@ namespace Selrolor.WelnoNex.Character
 			}
 			else
 			{
+				wasBallReachedInTutorial = false;
 				if (isReceivingService)
 				{
 					if (courtZones != null)
