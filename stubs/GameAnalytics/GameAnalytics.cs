@@ -1,4 +1,4 @@
-// Stand-in for the GameAnalytics SDK: records the events it is given, in order.
+// Stand-in for the GameAnalytics SDK: records the events it is given, in order, and logs each one.
 using System.Collections.Generic;
 
 namespace GameAnalyticsSDK
@@ -18,11 +18,13 @@ namespace GameAnalyticsSDK
         public static void NewDesignEvent(string eventName)
         {
             Events.Add("design:" + eventName);
+            UnityEngine.Debug.Log("GameAnalytics " + Events[Events.Count - 1]);
         }
 
         public static void NewProgressionEvent(GAProgressionStatus status, string progression01, string progression02)
         {
             Events.Add("progression:" + status + ":" + progression01 + ":" + progression02);
+            UnityEngine.Debug.Log("GameAnalytics " + Events[Events.Count - 1]);
         }
     }
 }
