@@ -105,6 +105,7 @@ public class PracticeTests : GameRun
     public void TheFirstPartFinishedInTheMatchIsSavedAndLeadsToTheSagaMap()
     {
         StartToMainMenu();
+        InOutGameExchangeLayer.SagaMapLevelIndex = 0;
         WelnoNexSceneManager.LoadScene(RGScenes.OutGamePracticeScene);
         Assert.True(RunUntilScene("OutGamePracticeScene"));
         HeadlessEngine.Run(2);
