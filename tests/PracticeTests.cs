@@ -16,6 +16,15 @@ public class PracticeTests : GameRun
         Assert.True(RunUntilScene("OutGameMainMenuScene"));
     }
 
+    /// <summary>Signed in and on the practice screen, which stays put, as the main menu's practice button leaves it.</summary>
+    static void StartInPractice()
+    {
+        StartToMainMenu();
+        WelnoNexSceneManager.LoadScene(RGScenes.OutGamePracticeScene);
+        Assert.True(RunUntilScene("OutGamePracticeScene"));
+        HeadlessEngine.Run(2);
+    }
+
     static WelnoNexProfileData Profile => UserDataManager.Instance.ProfileManager.UserProfile;
 
     /// <summary>The tutorial objects of the in-game scene: the triggers hub and the flow controller it drives.</summary>
@@ -163,7 +172,7 @@ public class PracticeTests : GameRun
     [MemberData(nameof(Parts))]
     public void TheFlowControllerWalksEachTutorialPartThroughItsSteps(InGameTutorialMode mode, string actions, string steps)
     {
-        StartToMainMenu();
+        StartInPractice();
         InOutGameExchangeLayer.TutorialMode = mode;
         var begun = new List<string>();
         RGTutorial_FlowController flow = AddTutorial(begun);
@@ -185,7 +194,7 @@ public class PracticeTests : GameRun
     [Fact]
     public void TheWelcomeWaitsHalfASecondAndTasksIgnoreTaps()
     {
-        StartToMainMenu();
+        StartInPractice();
         InOutGameExchangeLayer.TutorialMode = InGameTutorialMode.FirstPart;
         var begun = new List<string>();
         RGTutorial_FlowController flow = AddTutorial(begun);
@@ -214,7 +223,7 @@ public class PracticeTests : GameRun
     [InlineData(InGameTutorialMode.FourthPart, true, 3, 2)]
     public void FinishingAPartIsKeptAndRestartsTheMatchCountersOnlyTheFirstTime(InGameTutorialMode mode, bool doneBefore, int won, int lost)
     {
-        StartToMainMenu();
+        StartInPractice();
         Profile.FinishedTutorialPartOne = mode == InGameTutorialMode.FirstPart && doneBefore;
         Profile.FinishedTutorialPartTwo = mode == InGameTutorialMode.SecondPart && doneBefore;
         Profile.FinishedTutorialPartFour = mode == InGameTutorialMode.FourthPart && doneBefore;
@@ -253,7 +262,7 @@ public class PracticeTests : GameRun
     [InlineData("hide", "0000")]
     public void ThePressHoldReleaseHintFollowsTheJoystickEvents(string evt, string shown)
     {
-        StartToMainMenu();
+        StartInPractice();
         var hint = HeadlessEngine.Spawn<PressHoldReleaseTutorial>();
         HeadlessEngine.Tick();
         Assert.Equal("0000", string.Concat(new[] { "visualRoot", "prepareVisualRoot", "holdVisualRoot", "releaseVisualRoot" }.Select(n => Field(hint, n).activeSelf ? "1" : "0")));
@@ -287,7 +296,7 @@ public class PracticeTests : GameRun
     [InlineData(InGameMode.Practice, true)]
     public void TheInformationBarHiderHidesTheBottomBarOutsideMatchmakingAndSolo(InGameMode mode, bool hidden)
     {
-        StartToMainMenu();
+        StartInPractice();
         InOutGameExchangeLayer.GameMode = mode;
         var hider = HeadlessEngine.Spawn<RGTutorial_InformationBarHider>();
         HeadlessEngine.Tick();
