@@ -132,6 +132,31 @@ public class PracticeTests : GameRun
         Assert.Equal(InGameTutorialMode.None, InOutGameExchangeLayer.TutorialMode);
     }
 
+    [Fact]
+    public void InTheMatchThePlayerReachingABallCountsOnceForEachServe()
+    {
+        StartInPractice();
+        Tap("tutorial1Button");
+        Assert.True(RunUntilScene("InGameGameScene"));
+        HeadlessEngine.Run(2);
+        var flow = Object.FindObjectOfType<RGTutorial_FlowController>();
+        var reached = new List<int>();
+        int frame = 0;
+        flow.OnTutorialStepProgress += (step, done, total) => { if (step == RGTutorial_StepId.MoveTowardsTheBall_Task && done > 0) reached.Add(frame); };
+        for (; frame < 3000 && flow.CurrentStep != RGTutorial_StepId.ReturnTheBallXTimes_Task; frame++)
+        {
+            if (frame % 60 == 0 && flow.CurrentStep < RGTutorial_StepId.MoveTowardsTheBall_Task)
+            {
+                HeadlessInput.PressKey(KeyCode.Mouse0);
+            }
+            HeadlessEngine.Tick();
+        }
+
+        Assert.Equal(RGTutorial_StepId.ReturnTheBallXTimes_Task, flow.CurrentStep);
+        Assert.Equal(5, reached.Count);
+        Assert.All(reached.Skip(1).Zip(reached, (b, a) => b - a), gap => Assert.True(gap >= 240, "one report a serve"));
+    }
+
     // Completed parts, matches won and lost since the last part: tutorial buttons 1, 2, 4 usable, locks 2, 3, 4 shown.
     [Theory]
     [InlineData(0, 0, 0, "100", "000")]
