@@ -104,6 +104,7 @@ namespace UnityEngine
     {
         public float fieldOfView { get; set; } = 60f;
         public float orthographicSize { get; set; } = 5f;
+        public bool orthographic;
 
         public static Camera main
         {
@@ -121,9 +122,9 @@ namespace UnityEngine
             }
         }
 
-        static float UnitsPerPixel(float fov, float depth)
+        float UnitsPerPixel(float fov, float depth)
         {
-            return 2f * depth * (float)Math.Tan(fov * 0.5f * Mathf.Deg2Rad) / Screen.height;
+            return 2f * (orthographic ? orthographicSize : depth * (float)Math.Tan(fov * 0.5f * Mathf.Deg2Rad)) / Screen.height;
         }
 
         public Vector3 ScreenToWorldPoint(Vector3 p)
