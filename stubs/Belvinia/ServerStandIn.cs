@@ -116,7 +116,16 @@ namespace Selrolor.Belvinia.Server
         // Server clock: the saved clock plus the engine's real time since the state was loaded.
         public static DateTime Now
         {
-            get { return S.Clock.AddSeconds(UnityEngine.Time.realtimeSinceStartup - realtimeAtLoad); }
+            get
+            {
+                DateTime clock = S.Clock;
+                // The engine's clock starts again when the game restarts; the server's goes on from its last save.
+                if (UnityEngine.Time.realtimeSinceStartup < realtimeAtLoad)
+                {
+                    realtimeAtLoad = 0;
+                }
+                return clock.AddSeconds(UnityEngine.Time.realtimeSinceStartup - realtimeAtLoad);
+            }
         }
 
         // Forgets everything: the state file, uploads and the in-memory state.

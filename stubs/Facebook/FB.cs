@@ -230,6 +230,7 @@ namespace Facebook.Unity
             else
             {
                 Requests.Add(message + " -> " + string.Join(",", recipients));
+                Debug.Log("Facebook app request: " + Requests[Requests.Count - 1]);
                 string requestId = "request" + Requests.Count;
                 result = new Result(new { request = requestId, to = recipients }) { RequestID = requestId, To = recipients };
             }
