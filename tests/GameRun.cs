@@ -14,6 +14,10 @@ using Xunit;
 /// <summary>Starts the game as the host does, on a data folder of the tests' own.</summary>
 public abstract class GameRun
 {
+    /// <summary>The match's static events, which a new process starts without the game's listeners.</summary>
+    static readonly System.Reflection.FieldInfo[] events = typeof(Selrolor.WelnoNex.UserDataManager).Assembly.GetType("Selrolor.WelnoNex.GameEventsHub")
+        .GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)).ToArray();
+
     static GameRun()
     {
         string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
@@ -44,6 +48,11 @@ public abstract class GameRun
         HeadlessEngine.Reset();
         var history = (System.Collections.IList)typeof(Selrolor.WelnoNex.WelnoNexSceneManager).GetField("sceneList", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
         history.Clear();
+        foreach (var field in events)
+        {
+            var listeners = ((Delegate)field.GetValue(null))?.GetInvocationList().Where(d => !(d.Target is UnityEngine.Object));
+            field.SetValue(null, listeners == null ? null : Delegate.Combine(listeners.ToArray()));
+        }
     }
 
     protected static bool RunUntilScene(string scene, int maxFrames = 1200)

@@ -74,7 +74,7 @@ public class MainMenuTests : GameRun
     }
 
     [Theory]
-    [InlineData(false, false, "OutGameSagaMapScene")]
+    [InlineData(false, false, "InGameGameScene")]
     [InlineData(true, false, "RacketMinigameScene")]
     [InlineData(true, true, Menu)]
     public void TheMenuSendsOnByTutorialAndMinigameToken(bool tutorialDone, bool playedMinigameToday, string scene)

@@ -1,3 +1,4 @@
+using Selrolor.WelnoNex.Tutorial;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -321,6 +322,7 @@ public class MatchTests : GameRun, IDisposable
     public void TheBackKeyLeavesTheMatchOnlyBeforeItStarts(InGameMode mode, int frames, string scene)
     {
         StartMatch(mode, "stadium0", 1);
+        RGTutorial_PlayerPrefs.SetIsFirstPartIsCompleted(true);
         HeadlessEngine.Run(frames);
         Program.Execute("key escape");
         HeadlessEngine.Run(5);

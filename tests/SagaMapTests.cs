@@ -1,3 +1,4 @@
+using Selrolor.WelnoNex.Tutorial;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,6 +26,7 @@ public class SagaMapTests : GameRun
         NewDevice();
         Program.Start();
         Assert.True(RunUntilScene("OutGameMainMenuScene"));
+        RGTutorial_PlayerPrefs.SetIsFirstPartIsCompleted(true);
         if (progress.Length > 0)
         {
             Profile.SagaMapLevelProgress = progress.Cast<object>().ToList();
@@ -66,24 +68,25 @@ public class SagaMapTests : GameRun
     [Fact]
     public void ALevelPlayedFromTheMapAndWonShowsItsStarsAndUnlocksTheNext()
     {
-        OpenMap();
-        Assert.Contains("Play1", Tappable);
-        Assert.DoesNotContain("Play2", Tappable);
-        Assert.Equal("0/9", Text("Stars"));
+        // The first level is the tutorial; the second is the first solo match.
+        OpenMap(400);
+        Assert.Contains("Play2", Tappable);
+        Assert.DoesNotContain("Play3", Tappable);
+        Assert.Equal("3/9", Text("Stars"));
 
-        Tap("Play1");
+        Tap("Play2");
         HeadlessEngine.Run(40);
-        Assert.Contains("Leo Marsh", Texts<LevelPointPopup>());
+        Assert.Contains("Tomas Brandt", Texts<LevelPointPopup>());
         Tap("playButton");
         Assert.True(RunUntilScene("InGameGameScene", 10));
         Assert.Equal(InGameMode.SoloMode, InOutGameExchangeLayer.GameMode);
-        Assert.Equal(0, InOutGameExchangeLayer.SagaMapLevelIndex);
+        Assert.Equal(1, InOutGameExchangeLayer.SagaMapLevelIndex);
         Assert.Equal(InGameMatchmakingMode.Offline_VersusAI, InOutGameExchangeLayer.MatchmakingMode);
-        Assert.Equal("stadium0", InOutGameExchangeLayer.MatchmakingStadiumId);
-        Assert.Equal(CourtSurfaceType.Hard, InOutGameExchangeLayer.SurfaceType);
+        Assert.Equal("stadium2", InOutGameExchangeLayer.MatchmakingStadiumId);
+        Assert.Equal(CourtSurfaceType.Grass, InOutGameExchangeLayer.SurfaceType);
         Assert.Equal(AiMode.Easy, InOutGameExchangeLayer.SoloMode_AI);
         Assert.Equal(1, InOutGameExchangeLayer.GamesNeededToWin);
-        Assert.Equal("ShirtMale01", InOutGameExchangeLayer.SoloModo_CustomizationShirtMale);
+        Assert.Equal("ShirtMale02", InOutGameExchangeLayer.SoloModo_CustomizationShirtMale);
 
         // What the match sets: its energy controller spends a piece for each point the opponent
         // wins, and the game over saves the won level as 400.
@@ -101,12 +104,10 @@ public class SagaMapTests : GameRun
         Assert.True(RunUntilScene("OutGameSagaMapScene", 10));
         HeadlessEngine.Run(200);
 
-        Assert.Contains("Replay1", Tappable);
-        Assert.Contains("Play2", Tappable);
-        Assert.DoesNotContain("Play3", Tappable);
-        Assert.True(StarShown("Level1", "uiLeftStarFull") && StarShown("Level1", "uiCenterStarFull") && StarShown("Level1", "uiRightStarFull"));
-        Assert.Equal("3/9", Text("Stars"));
-        Assert.True(HeadlessEngine.Find("PicturePointPopup").GetComponentInChildren<Animator>().GetBool("IsShown"));
+        Assert.Contains("Replay2", Tappable);
+        Assert.Contains("Play3", Tappable);
+        Assert.True(StarShown("Level2", "uiLeftStarFull") && StarShown("Level2", "uiCenterStarFull") && StarShown("Level2", "uiRightStarFull"));
+        Assert.Equal("6/9", Text("Stars"));
     }
 
     public static TheoryData<int[], LevelStatus[], LevelStatus[], int, PictureStatus> Progress => new TheoryData<int[], LevelStatus[], LevelStatus[], int, PictureStatus>

@@ -1,3 +1,4 @@
+using Selrolor.WelnoNex.Tutorial;
 using System;
 using System.Linq;
 using DarkTonic.MasterAudio;
@@ -304,6 +305,7 @@ public class SettingsStatsTests : GameRun
     public void TheOptionsPopupAnswersOnceAndTheBackKeyCountsAsNo(string button, string answer)
     {
         NewStart();
+        RGTutorial_PlayerPrefs.SetIsFirstPartIsCompleted(true);
         HeadlessEngine.Run(300);
         string answered = "";
         BackButtonManager.Instance.SetBaseBackAction(() => answered += " back");
