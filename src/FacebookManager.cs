@@ -55,7 +55,7 @@ namespace Selrolor.WelnoNex
             {
                 if (!string.IsNullOrEmpty(result.Error) || result.Texture == null)
                 {
-                    error(result.Error ?? "No picture");
+                    error?.Invoke(result.Error ?? "No picture");
                 }
                 else
                 {

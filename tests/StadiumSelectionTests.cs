@@ -33,6 +33,8 @@ public class StadiumSelectionTests : GameRun
         GameEventsHub.ReadyToFetchProfile += AskedForProfile;
         Program.Start();
         Assert.True(RunUntilScene("OutGameMainMenuScene"));
+        // The players shipped for the leaderboards leave: the server holds only the profiles a test adds.
+        ServerStandIn.Catalogue.Players.ForEach(p => ServerStandIn.DeleteAccount(p.AccountId));
     }
 
     /// <summary>The main menu's play button: loads the stadium selection.</summary>

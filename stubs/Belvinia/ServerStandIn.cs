@@ -16,6 +16,14 @@ namespace Selrolor.Belvinia.Server
     {
         public Dictionary<string, ProfileTemplate> ProfileTemplates = new Dictionary<string, ProfileTemplate>();
         public List<ScheduledLeaderboard> Leaderboards = new List<ScheduledLeaderboard>();
+        public List<ShippedPlayer> Players = new List<ShippedPlayer>();
+    }
+
+    // Another player already on the server: a profile, its scores by leaderboard id and its league rating.
+    public class ShippedPlayer : Profile
+    {
+        public Dictionary<string, long> Scores = new Dictionary<string, long>();
+        public long? LeagueRating;
     }
 
     public class ProfileTemplate
@@ -106,11 +114,28 @@ namespace Selrolor.Belvinia.Server
             {
                 if (state == null)
                 {
-                    state = File.Exists(StatePath) ? serializer.Deserialize<State>(File.ReadAllText(StatePath)) : new State();
+                    state = File.Exists(StatePath) ? serializer.Deserialize<State>(File.ReadAllText(StatePath)) : NewState();
                     realtimeAtLoad = UnityEngine.Time.realtimeSinceStartup;
                 }
                 return state;
             }
+        }
+
+        // A new server holds the shipped players.
+        private static State NewState()
+        {
+            var fresh = new State();
+            foreach (var player in Catalogue.Players)
+            {
+                fresh.Accounts.Add(new Account { Id = player.AccountId });
+                fresh.Profiles.Add(new Profile { Id = player.Id, AccountId = player.AccountId, Name = player.Name, Properties = new Dictionary<string, object>(player.Properties) });
+                fresh.Scores.AddRange(player.Scores.Select(p => new ScoreRecord { LeaderboardId = p.Key, ProfileId = player.Id, Value = p.Value }));
+                if (player.LeagueRating != null)
+                {
+                    fresh.LeagueRatings[player.Id] = player.LeagueRating.Value;
+                }
+            }
+            return fresh;
         }
 
         // Server clock: the saved clock plus the engine's real time since the state was loaded.
