@@ -179,10 +179,13 @@ namespace Selrolor.WelnoNex
                     object typeObj;
                     if (rewardItem.Properties != null && rewardItem.Properties.TryGetValue("type", out typeObj))
                     {
-                        // A bag reward leads to no claim, delete or advance, so processing of the
-                        // list stops here.
+                        // A bag reward is claimed from its popup, then the bag opens and processing of
+                        // the list stops there.
                         if ((typeObj as string) == "bag")
                         {
+                            GachaBagData bag = new GachaBagData(rewardItem);
+                            currentMessageAction = () => OpenClanBag(bag);
+                            PopupManager.Instance.ShowCollectClanRewardPopup(bag, PopupManager.PopupPriority.High, ClaimCurrentReward);
                         }
                         else
                         {

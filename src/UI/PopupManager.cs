@@ -23,6 +23,7 @@ namespace Selrolor.WelnoNex.UI
         [SerializeField] private MessagePopup messagePopupPrefab;
         [SerializeField] private OptionsPopup optionsPopupPrefab;
         [SerializeField] private CollectRewardPopup collectRewardPopupPrefab;
+        [SerializeField] private CollectClanRewardPopup collectClanRewardPopupPrefab;
         [SerializeField] private RacketRewardPopup racketRewardPopupPrefab;
         [SerializeField] private GachaBagDiscountPopup bagDiscountPopupPrefab;
         [SerializeField] private ConfettiController confettiPrefab;
@@ -83,6 +84,13 @@ namespace Selrolor.WelnoNex.UI
         {
             var popup = Show(collectRewardPopupPrefab, priority);
             popup.Init(reward, message, rewardType, callback);
+            return popup;
+        }
+
+        public CollectClanRewardPopup ShowCollectClanRewardPopup(GachaBagData bag, PopupPriority priority, Action callback)
+        {
+            var popup = Show(collectClanRewardPopupPrefab, priority);
+            popup.Init(bag, callback);
             return popup;
         }
 
