@@ -12,7 +12,6 @@ using Selrolor.WelnoNex.Tutorial;
 using Selrolor.WelnoNex.UI;
 using TMPro;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class LeaderboardTests : GameRun
@@ -126,7 +125,7 @@ public class LeaderboardTests : GameRun
     static bool Shown(string name) => HeadlessEngine.Find(name) != null;
 
     [Fact]
-    public void AWonMatchsScoreIsRankedAmongTheOtherPlayersOnTheGlobalAndNationalBoards()
+    public void WonMatchesScoresAreRankedAmongTheOtherPlayersOnTheGlobalAndNationalBoards()
     {
         OpenBoards(p =>
         {
