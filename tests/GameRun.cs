@@ -3,6 +3,8 @@ using System.IO;
 using System.Linq;
 using Facebook.Unity;
 using Selrolor.Belvinia.Server;
+using Selrolor.WelnoNex;
+using Selrolor.WelnoNex.Minigames;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -48,6 +50,14 @@ public abstract class GameRun
         HeadlessEngine.Reset();
         var history = (System.Collections.IList)typeof(Selrolor.WelnoNex.WelnoNexSceneManager).GetField("sceneList", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
         history.Clear();
+        // The once-a-run flags start cleared.
+        foreach (var type in new[] { typeof(StarterPackNotificationChecker), typeof(RacketMinigameTokensPopupChecker), typeof(RacketMinigameController) })
+        {
+            foreach (var flag in type.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Where(f => f.FieldType == typeof(bool)))
+            {
+                flag.SetValue(null, false);
+            }
+        }
         foreach (var field in events)
         {
             var listeners = ((Delegate)field.GetValue(null))?.GetInvocationList().Where(d => !(d.Target is UnityEngine.Object));

@@ -25,14 +25,6 @@ public class MainMenuTests : GameRun
     static void OpenMenu(bool tutorialDone = true, bool playedMinigameToday = true, Action<WelnoNexProfileData> setUp = null)
     {
         NewDevice();
-        foreach (var type in new[] { typeof(StarterPackNotificationChecker), typeof(RacketMinigameTokensPopupChecker), typeof(RacketMinigameController) })
-        {
-            // A new run of the app: the once-a-run flags start cleared.
-            foreach (var flag in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(bool)))
-            {
-                flag.SetValue(null, false);
-            }
-        }
         Program.Start();
         Assert.True(RunUntilScene("OutGameSagaMapScene"));
         RGTutorial_PlayerPrefs.SetIsFirstPartIsCompleted(tutorialDone);

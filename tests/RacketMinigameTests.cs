@@ -27,14 +27,6 @@ public class RacketMinigameTests : GameRun
     static void OpenMinigame(bool tokenFree = true, uint premiumTokens = 0)
     {
         NewDevice();
-        // A new run of the app: the once-a-run flags start cleared.
-        foreach (var type in new[] { typeof(StarterPackNotificationChecker), typeof(RacketMinigameTokensPopupChecker), typeof(RacketMinigameController) })
-        {
-            foreach (var flag in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(bool)))
-            {
-                flag.SetValue(null, false);
-            }
-        }
         Program.Start();
         Assert.True(RunUntilScene("OutGameSagaMapScene"));
         RGTutorial_PlayerPrefs.SetIsFirstPartIsCompleted(true);

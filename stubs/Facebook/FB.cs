@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 namespace Facebook.Unity
@@ -95,21 +94,7 @@ namespace Facebook.Unity
             if (data != null)
             {
                 RawResult = JsonConvert.SerializeObject(data);
-                ResultDictionary = Plain(JToken.FromObject(data)) as IDictionary<string, object>;
-            }
-        }
-
-        // The game reads results as nested Dictionary<string, object> and List<object>.
-        private static object Plain(JToken token)
-        {
-            switch (token.Type)
-            {
-                case JTokenType.Object:
-                    return ((JObject)token).Properties().ToDictionary(p => p.Name, p => Plain(p.Value));
-                case JTokenType.Array:
-                    return token.Select(Plain).ToList();
-                default:
-                    return ((JValue)token).Value;
+                ResultDictionary = Prime31.Json.decode<IDictionary<string, object>>(RawResult);
             }
         }
     }
