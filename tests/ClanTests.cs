@@ -34,9 +34,7 @@ public class ClanTests : GameRun
     [Fact]
     public void EachClanSceneBindsWhatItsScreenResolves()
     {
-        NewDevice();
-        Program.Start();
-        Assert.True(RunUntilScene("OutGameMainMenuScene"));
+        StartOnNewDevice();
         foreach (var (scene, installer, contracts) in scenes)
         {
             DiContainer container = LoadClanScene(scene, installer);
@@ -50,9 +48,7 @@ public class ClanTests : GameRun
     [Fact]
     public void SharedServicesAreOneObjectAndTheCurrencyDisplayIsOptional()
     {
-        NewDevice();
-        Program.Start();
-        Assert.True(RunUntilScene("OutGameMainMenuScene"));
+        StartOnNewDevice();
 
         DiContainer create = LoadClanScene("ClanCreate", typeof(RG_ClanCreateInstaller));
         Assert.Same(RG_ClanLocationManager.Location, create.Resolve<ILocationGetter>());

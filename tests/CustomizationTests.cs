@@ -11,7 +11,6 @@ using Xunit;
 
 public class CustomizationTests : GameRun
 {
-    static WelnoNexProfileData Profile => UserDataManager.Instance.ProfileManager.UserProfile;
     static WelnoNexInventoryManager Inventory => UserDataManager.Instance.InventoryManager;
 
     /// <summary>Starts the game (on a new device unless asked not to) and opens customization from the main menu's button.</summary>
@@ -19,24 +18,15 @@ public class CustomizationTests : GameRun
     {
         if (newDevice)
         {
-            // A new device is sent to the saga map first; the menu then stays once the first part of
-            // the tutorial, today's minigame and the menu's prompts are behind.
-            NewDevice();
-            Program.Start();
-            Assert.True(RunUntilScene("OutGameSagaMapScene"));
-            RGTutorial_PlayerPrefs.SetIsFirstPartIsCompleted(true);
-            Profile.LastMinigamePlayedTime = UserDataManager.Instance.GetCurrentTime();
-            Profile.GotFirstBag = true;
-            Profile.ReceivedRewardForLevel = 1;
-            Profile.LastPurchasedStarterPack = 1;
-            WelnoNexSceneManager.LoadScene(RGScenes.OutGameMainMenuScene);
+            // The screen's first visit is still ahead.
+            OpenMenuOnNewDevice(p => { PlayedOn(p); p.VisitedCustomization = false; });
         }
         else
         {
             Restart();
+            Assert.True(RunUntilScene(Menu));
+            HeadlessEngine.Run(60);
         }
-        Assert.True(RunUntilScene("OutGameMainMenuScene"));
-        HeadlessEngine.Run(60);
         atMenu?.Invoke();
         Tap("customizationButton");
         Assert.True(RunUntilScene("OutGameCustomizationScene", 120));

@@ -7,19 +7,10 @@ using Xunit;
 
 public class DebugToolsTests : GameRun
 {
-    static WelnoNexProfileData Profile => UserDataManager.Instance.ProfileManager.UserProfile;
-
-    static void StartToMenu()
-    {
-        NewDevice();
-        Program.Start();
-        Assert.True(RunUntilScene("OutGameMainMenuScene"));
-    }
-
     [Fact]
     public void CurrencyAndEnergyOptionsActOnTheRunningGame()
     {
-        StartToMenu();
+        StartOnNewDevice();
         uint soft = UserDataManager.Instance.InventoryManager.SoftCurrency;
         SROptions.Current.AddSoftCurrency();
         HeadlessEngine.Run(5);
@@ -35,7 +26,7 @@ public class DebugToolsTests : GameRun
     [Fact]
     public void ErasingTheProfileDeletesTheAccountSoTheNextStartCreatesANewOne()
     {
-        StartToMenu();
+        StartOnNewDevice();
         string account = Profile.AccountId;
         SROptions.Current.EraseProfileAndExit();
         HeadlessEngine.Run(10);
@@ -51,7 +42,7 @@ public class DebugToolsTests : GameRun
     [InlineData(null, true)]
     public void TheUploaderCreatesItemsOnlyWithTheAdminAccount(string password, bool created)
     {
-        StartToMenu();
+        StartOnNewDevice();
         Program.Execute("add CustomizationItemsUploader");
         Program.Execute("type emailField " + ServerStandIn.AdminEmail);
         Program.Execute("type passwordField " + (password ?? ServerStandIn.AdminPassword));

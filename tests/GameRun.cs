@@ -5,6 +5,7 @@ using Facebook.Unity;
 using Selrolor.Belvinia.Server;
 using Selrolor.WelnoNex;
 using Selrolor.WelnoNex.Minigames;
+using Selrolor.WelnoNex.Tutorial;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -63,6 +64,52 @@ public abstract class GameRun
             var listeners = ((Delegate)field.GetValue(null))?.GetInvocationList().Where(d => !(d.Target is UnityEngine.Object));
             field.SetValue(null, listeners == null ? null : Delegate.Combine(listeners.ToArray()));
         }
+    }
+
+    protected const string Menu = "OutGameMainMenuScene";
+
+    protected static WelnoNexProfileData Profile => UserDataManager.Instance.ProfileManager.UserProfile;
+
+    /// <summary>A first start on a new device, to the main menu.</summary>
+    protected static void StartOnNewDevice()
+    {
+        NewDevice();
+        Program.Start();
+        Assert.True(RunUntilScene(Menu));
+    }
+
+    /// <summary>A new device signs in and is sent to the saga map, as a new player is; setUp then readies the account and the menu opens.</summary>
+    protected static void OpenMenuOnNewDevice(Action<WelnoNexProfileData> setUp)
+    {
+        NewDevice();
+        Program.Start();
+        Assert.True(RunUntilScene("OutGameSagaMapScene"));
+        setUp(Profile);
+        VisitMenu();
+    }
+
+    protected static void VisitMenu()
+    {
+        WelnoNexSceneManager.LoadScene(RGScenes.OutGameMainMenuScene);
+        Assert.True(RunUntilScene(Menu));
+        HeadlessEngine.Run(120);
+    }
+
+    /// <summary>The account as the game leaves it once the first tutorial part, today's free minigame and the menu's one-time prompts are behind.</summary>
+    protected static void PlayedOn(WelnoNexProfileData profile)
+    {
+        RGTutorial_PlayerPrefs.SetIsFirstPartIsCompleted(true);
+        profile.LastMinigamePlayedTime = UserDataManager.Instance.GetCurrentTime();
+        MenuPromptsSeen(profile);
+    }
+
+    /// <summary>The main menu's one-time prompts (first bag, customization, level reward, starter pack) are behind.</summary>
+    protected static void MenuPromptsSeen(WelnoNexProfileData profile)
+    {
+        profile.GotFirstBag = true;
+        profile.VisitedCustomization = true;
+        profile.ReceivedRewardForLevel = 1;
+        profile.LastPurchasedStarterPack = 1;
     }
 
     protected static bool RunUntilScene(string scene, int maxFrames = 1200)

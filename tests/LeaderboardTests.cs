@@ -16,33 +16,12 @@ using Xunit;
 
 public class LeaderboardTests : GameRun
 {
-    const string Menu = "OutGameMainMenuScene";
-
-    static WelnoNexProfileData Profile => UserDataManager.Instance.ProfileManager.UserProfile;
-
     static IDictionary<string, uint> ServerItems => ServerStandIn.GetInventory(Profile.Id).Items;
 
     /// <summary>A new device signs in; the account is set up as one that has left the tutorial and the day's prompts, and the menu opens.</summary>
     static void OpenMenu(Action<WelnoNexProfileData> setUp = null)
     {
-        NewDevice();
-        Program.Start();
-        Assert.True(RunUntilScene("OutGameSagaMapScene"));
-        RGTutorial_PlayerPrefs.SetIsFirstPartIsCompleted(true);
-        Profile.LastMinigamePlayedTime = UserDataManager.Instance.GetCurrentTime();
-        Profile.GotFirstBag = true;
-        Profile.VisitedCustomization = true;
-        Profile.ReceivedRewardForLevel = 1;
-        Profile.LastPurchasedStarterPack = 1;
-        setUp?.Invoke(Profile);
-        VisitMenu();
-    }
-
-    static void VisitMenu()
-    {
-        WelnoNexSceneManager.LoadScene(RGScenes.OutGameMainMenuScene);
-        Assert.True(RunUntilScene(Menu));
-        HeadlessEngine.Run(120);
+        OpenMenuOnNewDevice(p => { PlayedOn(p); setUp?.Invoke(p); });
     }
 
     static void OpenBoards(Action<WelnoNexProfileData> setUp = null)

@@ -14,36 +14,21 @@ using Xunit;
 
 public class MainMenuTests : GameRun
 {
-    const string Menu = "OutGameMainMenuScene";
-
-    static WelnoNexProfileData Profile => UserDataManager.Instance.ProfileManager.UserProfile;
-
     /// <summary>
     /// A new device signs in and is sent to the saga map; then the account is set up as the game
     /// leaves it (tutorial part one done, today's free minigame played) and the menu opens.
     /// </summary>
     static void OpenMenu(bool tutorialDone = true, bool playedMinigameToday = true, Action<WelnoNexProfileData> setUp = null)
     {
-        NewDevice();
-        Program.Start();
-        Assert.True(RunUntilScene("OutGameSagaMapScene"));
-        RGTutorial_PlayerPrefs.SetIsFirstPartIsCompleted(tutorialDone);
-        if (playedMinigameToday)
+        OpenMenuOnNewDevice(p =>
         {
-            Profile.LastMinigamePlayedTime = UserDataManager.Instance.GetCurrentTime();
-        }
-        setUp?.Invoke(Profile);
-        WelnoNexSceneManager.LoadScene(RGScenes.OutGameMainMenuScene);
-        Assert.True(RunUntilScene(Menu));
-        HeadlessEngine.Run(120);
-    }
-
-    static void OnlyTheTokenOfferLeft(WelnoNexProfileData profile)
-    {
-        profile.GotFirstBag = true;
-        profile.VisitedCustomization = true;
-        profile.ReceivedRewardForLevel = 1;
-        profile.LastPurchasedStarterPack = 1;
+            RGTutorial_PlayerPrefs.SetIsFirstPartIsCompleted(tutorialDone);
+            if (playedMinigameToday)
+            {
+                p.LastMinigamePlayedTime = UserDataManager.Instance.GetCurrentTime();
+            }
+            setUp?.Invoke(p);
+        });
     }
 
     static bool Shown(string name)
@@ -71,7 +56,7 @@ public class MainMenuTests : GameRun
     [InlineData(true, true, Menu)]
     public void TheMenuSendsOnByTutorialAndMinigameToken(bool tutorialDone, bool playedMinigameToday, string scene)
     {
-        OpenMenu(tutorialDone, playedMinigameToday, OnlyTheTokenOfferLeft);
+        OpenMenu(tutorialDone, playedMinigameToday, MenuPromptsSeen);
 
         Assert.True(RunUntilScene(scene, 60));
         Assert.Equal(scene, SceneManager.GetActiveScene().name);
@@ -91,7 +76,7 @@ public class MainMenuTests : GameRun
     [InlineData("profileButton", "OutGameStatsScene")]
     public void EachButtonSlidesTheMenuOutAndLoadsItsScreen(string button, string scene)
     {
-        OpenMenu(setUp: OnlyTheTokenOfferLeft);
+        OpenMenu(setUp: MenuPromptsSeen);
 
         Tap(button);
         Assert.Equal(Menu, SceneManager.GetActiveScene().name);
@@ -103,11 +88,11 @@ public class MainMenuTests : GameRun
     [Fact]
     public void PlayOpensOnlyOnceOnlineMatchesAreUnlockedAndSaysSoOnce()
     {
-        OpenMenu(setUp: OnlyTheTokenOfferLeft);
+        OpenMenu(setUp: MenuPromptsSeen);
         Assert.False(HeadlessEngine.Find("playButton").GetComponent<UnityEngine.UI.Button>().interactable);
         Assert.False(Shown<MessagePopup>());
 
-        OpenMenu(setUp: p => { OnlyTheTokenOfferLeft(p); p.FinishedTutorialPartFour = true; });
+        OpenMenu(setUp: p => { MenuPromptsSeen(p); p.FinishedTutorialPartFour = true; });
         Assert.True(Profile.PvpUnlockedMessageShown);
         Assert.Contains(I2.Loc.ScriptLocalization.Saga.PVP_UNLOCKED_MSG_BODY, Texts<MessagePopup>());
         TapIn<MessagePopup>("button");
@@ -128,7 +113,7 @@ public class MainMenuTests : GameRun
         { "level racket", p => { p.GotFirstBag = true; p.VisitedCustomization = true; } },
         { "rate app", p => { p.GotFirstBag = true; p.VisitedCustomization = true; p.ReceivedRewardForLevel = 1; p.LatestGamesResults = new List<object> { false, true }; } },
         { "starter pack", p => { p.GotFirstBag = true; p.VisitedCustomization = true; p.ReceivedRewardForLevel = 1; p.LatestGamesResults = new List<object> { true, false }; } },
-        { "minigame tokens", OnlyTheTokenOfferLeft },
+        { "minigame tokens", MenuPromptsSeen },
     };
 
     [Theory]
@@ -164,7 +149,7 @@ public class MainMenuTests : GameRun
     [Fact]
     public void TheBackKeyAsksToLeaveTheGameOnceTheChecksAreDone()
     {
-        OpenMenu(setUp: OnlyTheTokenOfferLeft);
+        OpenMenu(setUp: MenuPromptsSeen);
         TapIn<MinigameTokensPopup>("closeButton");
         HeadlessEngine.Run(60);
         Program.Execute("key escape");
@@ -187,7 +172,7 @@ public class MainMenuTests : GameRun
     [Fact]
     public void TheMenuShowsCurrenciesAndBadgesAndPushesTheDailyReminderBack()
     {
-        OpenMenu(setUp: OnlyTheTokenOfferLeft);
+        OpenMenu(setUp: MenuPromptsSeen);
         Assert.Equal(new[] { 5000u.ToString("N0"), 20u.ToString("N0") }, Texts<InventoryCurrencyUI>());
         Assert.False(Shown("achievementNotification"));
         Assert.False(Shown("customizationPendingNotification"));
@@ -197,7 +182,7 @@ public class MainMenuTests : GameRun
         UserDataManager.Instance.AchievementManager.UnlockAchievement(WelnoNexAchievementTypes.CompleteTutorialOne);
         Assert.True(Shown("achievementNotification"));
 
-        OpenMenu(setUp: p => { OnlyTheTokenOfferLeft(p); p.PendingAchievements = true; PlayerPrefsExtras.SetBool("NewRacketNotificationIsActive", true); });
+        OpenMenu(setUp: p => { MenuPromptsSeen(p); p.PendingAchievements = true; PlayerPrefsExtras.SetBool("NewRacketNotificationIsActive", true); });
         Assert.True(Shown("achievementNotification"));
         Assert.True(Shown("customizationPendingNotification"));
     }
@@ -207,7 +192,7 @@ public class MainMenuTests : GameRun
     {
         OpenMenu(setUp: p =>
         {
-            OnlyTheTokenOfferLeft(p);
+            MenuPromptsSeen(p);
             p.GotFirstBag = false;
             ServerStandIn.SendMessage(p.Id, "League reward", new Dictionary<string, object> { { "type", "league_reward" }, { "attachments", new Dictionary<string, object> { { "HardCurrency", 10 } } } });
             ServerStandIn.SendMessage(p.Id, "Old reward", new Dictionary<string, object> { { "type", "something_else" } });
@@ -234,7 +219,7 @@ public class MainMenuTests : GameRun
     [Fact]
     public void AFailedInventoryLoadOnTheMenuOffersARetry()
     {
-        OpenMenu(setUp: p => { OnlyTheTokenOfferLeft(p); ServerStandIn.FailNext("GetInventory", new Selrolor.Belvinia.ServerUnreachableException()); });
+        OpenMenu(setUp: p => { MenuPromptsSeen(p); ServerStandIn.FailNext("GetInventory", new Selrolor.Belvinia.ServerUnreachableException()); });
         Assert.Contains(I2.Loc.ScriptLocalization.RETRY, Texts<MessagePopup>());
         Assert.False(Shown<MinigameTokensPopup>());
 

@@ -34,9 +34,7 @@ public class MatchTests : GameRun, IDisposable
     /// <summary>Signs in on a new device, then sets up the match as the modes' screens do and loads it.</summary>
     static void StartMatch(InGameMode mode, string stadium, int games, Action<WelnoNexProfileData> history = null, int level = 5)
     {
-        NewDevice();
-        Program.Start();
-        Assert.True(RunUntilScene("OutGameMainMenuScene"));
+        StartOnNewDevice();
         history?.Invoke(UserDataManager.Instance.ProfileManager.UserProfile);
         InOutGameExchangeLayer.GameMode = mode;
         InOutGameExchangeLayer.TutorialMode = InGameTutorialMode.None;

@@ -9,23 +9,14 @@ using Xunit;
 
 public class PracticeTests : GameRun
 {
-    static void StartToMainMenu()
-    {
-        NewDevice();
-        Program.Start();
-        Assert.True(RunUntilScene("OutGameMainMenuScene"));
-    }
-
     /// <summary>Signed in and on the practice screen, which stays put, as the main menu's practice button leaves it.</summary>
     static void StartInPractice()
     {
-        StartToMainMenu();
+        StartOnNewDevice();
         WelnoNexSceneManager.LoadScene(RGScenes.OutGamePracticeScene);
         Assert.True(RunUntilScene("OutGamePracticeScene"));
         HeadlessEngine.Run(2);
     }
-
-    static WelnoNexProfileData Profile => UserDataManager.Instance.ProfileManager.UserProfile;
 
     /// <summary>The tutorial objects of the in-game scene: the triggers hub and the flow controller it drives.</summary>
     static RGTutorial_FlowController AddTutorial(List<string> begun)
@@ -73,7 +64,7 @@ public class PracticeTests : GameRun
     [Fact]
     public void PracticeOffersTheFirstTutorialAndTheBackKeyGoesBack()
     {
-        StartToMainMenu();
+        StartOnNewDevice();
         WelnoNexSceneManager.LoadScene(RGScenes.OutGamePracticeScene);
         Assert.True(RunUntilScene("OutGamePracticeScene"));
         HeadlessEngine.Run(2);
@@ -97,7 +88,7 @@ public class PracticeTests : GameRun
     [InlineData("tutorial4Button", InGameTutorialMode.FourthPart)]
     public void ATutorialButtonStartsItsPartInTheMatchScene(string button, InGameTutorialMode mode)
     {
-        StartToMainMenu();
+        StartOnNewDevice();
         Profile.FinishedTutorialPartFour = true;
         WelnoNexSceneManager.LoadScene(RGScenes.OutGamePracticeScene);
         Assert.True(RunUntilScene("OutGamePracticeScene"));
@@ -113,7 +104,7 @@ public class PracticeTests : GameRun
     [Fact]
     public void TheFirstPartFinishedInTheMatchIsSavedAndLeadsToTheSagaMap()
     {
-        StartToMainMenu();
+        StartOnNewDevice();
         InOutGameExchangeLayer.SagaMapLevelIndex = 0;
         WelnoNexSceneManager.LoadScene(RGScenes.OutGamePracticeScene);
         Assert.True(RunUntilScene("OutGamePracticeScene"));
@@ -168,7 +159,7 @@ public class PracticeTests : GameRun
     [InlineData(4, 0, 0, "111", "000")]
     public void PracticeUnlocksTutorialPartsByCompletionAndMatchesSince(int parts, int won, int lost, string usable, string locks)
     {
-        StartToMainMenu();
+        StartOnNewDevice();
         Profile.FinishedTutorialPartOne = parts >= 1;
         Profile.FinishedTutorialPartTwo = parts >= 2;
         Profile.FinishedTutorialPartFour = parts >= 4;

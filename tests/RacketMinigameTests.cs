@@ -17,7 +17,6 @@ public class RacketMinigameTests : GameRun
     const string Minigame = "RacketMinigameScene";
     const string Token = "RacketMinigamePremiumToken";
 
-    static WelnoNexProfileData Profile => UserDataManager.Instance.ProfileManager.UserProfile;
     static RacketMinigameRewardProvider Rewards => UserDataManager.Instance.ResourcesManager.RacketMinigameRewards;
 
     /// <summary>

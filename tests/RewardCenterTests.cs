@@ -11,27 +11,12 @@ using Xunit;
 
 public class RewardCenterTests : GameRun
 {
-    const string Menu = "OutGameMainMenuScene";
     const string RewardCenter = "OutGameRewardCenterScene";
-
-    static WelnoNexProfileData Profile => UserDataManager.Instance.ProfileManager.UserProfile;
 
     /// <summary>A new device signs in; the account is set up as one that has played on (see MainMenuTests) and the menu opens.</summary>
     static void OpenMenu(Action setUp = null)
     {
-        NewDevice();
-        Program.Start();
-        Assert.True(RunUntilScene("OutGameSagaMapScene"));
-        Profile.FinishedTutorialPartOne = true;
-        Profile.GotFirstBag = true;
-        Profile.VisitedCustomization = true;
-        Profile.ReceivedRewardForLevel = 1;
-        Profile.LastPurchasedStarterPack = 1;
-        Profile.LastMinigamePlayedTime = UserDataManager.Instance.GetCurrentTime();
-        setUp?.Invoke();
-        WelnoNexSceneManager.LoadScene(RGScenes.OutGameMainMenuScene);
-        Assert.True(RunUntilScene(Menu));
-        HeadlessEngine.Run(120);
+        OpenMenuOnNewDevice(p => { PlayedOn(p); setUp?.Invoke(); });
     }
 
     static void OpenRewardCenter(Action setUp = null)

@@ -15,7 +15,6 @@ using Xunit;
 
 public class SagaMapTests : GameRun
 {
-    static WelnoNexProfileData Profile => UserDataManager.Instance.ProfileManager.UserProfile;
     static SagaMapBelviniaDataProvider Provider => UnityEngine.Object.FindObjectOfType<SagaMapBelviniaDataProvider>();
     static SagaMapWelnoNexEventHandler Handler => UnityEngine.Object.FindObjectOfType<SagaMapWelnoNexEventHandler>();
     static string[] Tappable => HeadlessPointer.TappableNames().ToArray();
@@ -23,9 +22,7 @@ public class SagaMapTests : GameRun
     /// <summary>A new account with the given saved progress, on the map as the main menu's solo button opens it.</summary>
     static void OpenMap(params int[] progress)
     {
-        NewDevice();
-        Program.Start();
-        Assert.True(RunUntilScene("OutGameMainMenuScene"));
+        StartOnNewDevice();
         RGTutorial_PlayerPrefs.SetIsFirstPartIsCompleted(true);
         if (progress.Length > 0)
         {

@@ -16,7 +16,6 @@ using Xunit;
 
 public class SettingsStatsTests : GameRun
 {
-    static WelnoNexProfileData Profile => UserDataManager.Instance.ProfileManager.UserProfile;
     static AchievementManager Achievements => UserDataManager.Instance.AchievementManager;
     static AuthenticationManager Authentication => UserDataManager.Instance.BelviniaManager.authenticationManager;
 
@@ -28,9 +27,8 @@ public class SettingsStatsTests : GameRun
 
     static void NewStart()
     {
-        NewDevice();
-        Program.Start();
-        StartToMenu();
+        StartOnNewDevice();
+        HeadlessEngine.Run(5);
     }
 
     /// <summary>Opens a screen with the main menu's button for it.</summary>

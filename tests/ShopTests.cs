@@ -15,9 +15,7 @@ public class ShopTests : GameRun
     /// <summary>A new player at the main menu opens the shop through the store button.</summary>
     static void OpenShop(int levelUps = 0)
     {
-        NewDevice();
-        Program.Start();
-        Assert.True(RunUntilScene("OutGameMainMenuScene"));
+        StartOnNewDevice();
         for (int i = 0; i < levelUps; i++)
         {
             UserDataManager.Instance.ProfileManager.UserProfile.LevelUp();

@@ -13,9 +13,7 @@ public class StartTests : GameRun
     [Fact]
     public void FirstStartCreatesTheAccountAndLaterStartsUseIt()
     {
-        NewDevice();
-        Program.Start();
-        Assert.True(RunUntilScene("OutGameMainMenuScene"));
+        StartOnNewDevice();
         string account = UserDataManager.Instance.ProfileManager.UserProfile.AccountId;
         Assert.False(string.IsNullOrEmpty(account));
 
