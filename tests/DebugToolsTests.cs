@@ -12,7 +12,9 @@ public class DebugToolsTests : GameRun
     {
         StartOnNewDevice();
         uint soft = UserDataManager.Instance.InventoryManager.SoftCurrency;
-        SROptions.Current.AddSoftCurrency();
+        // The panel's options by name, as the host's option command runs them; a name it lacks is reported and changes nothing.
+        Assert.True(Program.Execute("option NoSuchOption"));
+        Assert.True(Program.Execute("option AddSoftCurrency"));
         HeadlessEngine.Run(5);
         Assert.Equal(soft + 50000, UserDataManager.Instance.InventoryManager.SoftCurrency);
 

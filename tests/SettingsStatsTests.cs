@@ -150,7 +150,7 @@ public class SettingsStatsTests : GameRun
     [Theory]
     [InlineData(WelnoNexAchievementTypes.PlayGames, 3u, 1, "PlayTenGames", 3u, WelnoNexAchievementState.Locked, "progress:ach_playtengames:30")]
     [InlineData(WelnoNexAchievementTypes.PlayGames, 12u, 2, "PlayTenGames", 10u, WelnoNexAchievementState.Unlocked, "progress:ach_playtengames:100")]
-    [InlineData(WelnoNexAchievementTypes.OpenStandardBag, 1u, 1, "OpenStandardBag", 0u, WelnoNexAchievementState.Locked, null)]
+    [InlineData(WelnoNexAchievementTypes.CompleteTutorialOne, 1u, 1, "CompleteTutorialOne", 0u, WelnoNexAchievementState.Locked, null)]
     [InlineData(WelnoNexAchievementTypes.CompleteTutorialOne, 0u, 2, "CompleteTutorialOne", 0u, WelnoNexAchievementState.Unlocked, "progress:ach_completetutorialone:100")]
     [InlineData(WelnoNexAchievementTypes.WinGames, 0u, 1, "WinFiveGames", 0u, WelnoNexAchievementState.Locked, null)]
     public void ProgressUnlocksAtTheRequirementAndUnlockActsOnlyOnTheOthers(WelnoNexAchievementTypes type, uint amount, int times, string label, uint progress, WelnoNexAchievementState state, string report)

@@ -170,6 +170,8 @@ public class ShopTests : GameRun
         Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<GachaCustomizationItem>().Length);
         Assert.Equal(3u, Drawn(5000u - 2000u));
         Assert.True(UserDataManager.Instance.ProfileManager.UserProfile.OpenedFirstBag);
+        UserDataManager.Instance.AchievementManager.TryGetAchievementByLabel("OpenStandardBag", out WelnoNexAchievement opened);
+        Assert.Equal(WelnoNexAchievementState.Unlocked, opened.State);
         Assert.True(Shown("discountButton"));
         Assert.False(Shown("openNextButton"));
     }
