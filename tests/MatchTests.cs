@@ -71,18 +71,21 @@ public class MatchTests : GameRun, IDisposable
 
     /// <summary>
     /// Plays the local character with the screen joystick as a player does: hold and release to serve, hold when
-    /// the hint to get ready shows, release when the ball meets the return aid's mark or the hint says so.
+    /// the hint to get ready shows (moving the finger by the next of the aims given, "DX DY"), release when the ball
+    /// meets the return aid's mark or the hint says so.
     /// </summary>
-    sealed class Player : IDisposable
+    internal sealed class Player : IDisposable
     {
         bool serve, ready, aid, release, held;
         int releaseIn = -1, heldFrames;
         float ballZ, idealZ;
         bool ballWasForMe;
+        readonly Queue<string> aims;
         public int OpponentReturns;
 
-        public Player()
+        public Player(params string[] aims)
         {
+            this.aims = new Queue<string>(aims);
             GameEventsHub.LocalPlayerServes.AddListener(OnServe);
             GameEventsHub.OnTutorialJoystickPrepareTime += OnReady;
             GameEventsHub.OnTutorialJoystickReleaseTime += OnRelease;
@@ -115,7 +118,7 @@ public class MatchTests : GameRun, IDisposable
             }
         }
 
-        void Step()
+        public void Step()
         {
             GameCharacter me = Characters().FirstOrDefault(c => !c.IsAi);
             NetworkedBallManager ball = Ball();
@@ -139,6 +142,11 @@ public class MatchTests : GameRun, IDisposable
             else if (ready && !held)
             {
                 command = "hold Joystick";
+                if (aims.Count > 0)
+                {
+                    Assert.True(Program.Execute(command));
+                    command = "drag Joystick " + aims.Dequeue();
+                }
                 held = true;
                 heldFrames = 0;
             }

@@ -123,6 +123,56 @@ public class PracticeTests : GameRun
         Assert.Equal(InGameTutorialMode.None, InOutGameExchangeLayer.TutorialMode);
     }
 
+    /// <summary>
+    /// The saga map's part-two level, after the first solo levels: taps through its messages, the aim arrow moved both
+    /// ways, then returns aimed left, centre and right land in those zones of the match scene and finish the part.
+    /// </summary>
+    [Fact]
+    public void ThePartTwoLevelIsFinishedByReturnsAimedIntoTheLeftCentreAndRightZones()
+    {
+        StartOnNewDevice();
+        RGTutorial_PlayerPrefs.SetIsFirstPartIsCompleted(true);
+        Profile.SagaMapLevelProgress = new List<object> { 400, 400, 400 };
+        WelnoNexSceneManager.LoadScene(RGScenes.OutGameSagaMapScene);
+        Assert.True(RunUntilScene("OutGameSagaMapScene"));
+        HeadlessEngine.Run(150);
+        Tap("Play4");
+        Assert.True(RunUntilScene("InGameGameScene", 10));
+        Assert.Equal(InGameTutorialMode.SecondPart, InOutGameExchangeLayer.TutorialMode);
+        HeadlessEngine.Run(2);
+        var zones = new List<string>();
+        Object.FindObjectOfType<RGTutorial_StaticTriggersHub>().OnZoneHitByBall += zones.Add;
+        var flow = Object.FindObjectOfType<RGTutorial_FlowController>();
+        using (var player = new MatchTests.Player("-40 0", "-10 0", "20 0"))
+        {
+            for (int frame = 0; frame < 6000 && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "InGameGameScene"; frame++)
+            {
+                if (flow.CurrentStep == RGTutorial_StepId.MoveArrow_Task)
+                {
+                    foreach (string command in new[] { "hold Joystick", "drag Joystick -80 0", "drag Joystick 80 0", "release Joystick" })
+                    {
+                        Assert.True(Program.Execute(command));
+                    }
+                }
+                else if (flow.CurrentStep.ToString().EndsWith("_Info") && frame % 60 == 0)
+                {
+                    Assert.True(Program.Execute("key mouse0"));
+                }
+                else
+                {
+                    player.Step();
+                }
+            }
+        }
+
+        Assert.Equal(new[] { "ZoneLeft", "ZoneCenter", "ZoneRight" }, zones.Where(z => z.StartsWith("Zone")));
+        Assert.True(RunUntilScene("OutGameSagaMapScene", 10));
+        Assert.True(Profile.FinishedTutorialPartTwo);
+        Assert.Equal(400L, System.Convert.ToInt64(Profile.SagaMapLevelProgress[3]));
+        UserDataManager.Instance.AchievementManager.TryGetAchievementByLabel("CompleteTutorialTwo", out WelnoNexAchievement achievement);
+        Assert.Equal(WelnoNexAchievementState.Unlocked, achievement.State);
+    }
+
     [Fact]
     public void InTheMatchThePlayerReachingABallCountsOnceForEachServe()
     {

@@ -69,7 +69,7 @@ public class SagaMapTests : GameRun
         OpenMap(400);
         Assert.Contains("Play2", Tappable);
         Assert.DoesNotContain("Play3", Tappable);
-        Assert.Equal("3/9", Text("Stars"));
+        Assert.Equal("3/15", Text("Stars"));
 
         Tap("Play2");
         HeadlessEngine.Run(40);
@@ -104,7 +104,7 @@ public class SagaMapTests : GameRun
         Assert.Contains("Replay2", Tappable);
         Assert.Contains("Play3", Tappable);
         Assert.True(StarShown("Level2", "uiLeftStarFull") && StarShown("Level2", "uiCenterStarFull") && StarShown("Level2", "uiRightStarFull"));
-        Assert.Equal("6/9", Text("Stars"));
+        Assert.Equal("6/15", Text("Stars"));
     }
 
     public static TheoryData<int[], LevelStatus[], LevelStatus[], int, PictureStatus> Progress => new TheoryData<int[], LevelStatus[], LevelStatus[], int, PictureStatus>

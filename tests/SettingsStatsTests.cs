@@ -119,7 +119,7 @@ public class SettingsStatsTests : GameRun
         Open("ProfileButton", "OutGameStatsScene");
         Assert.Equal("66%", Text("winRatio"));
         Assert.Equal("3", Text("gamesPlayed"));
-        Assert.Equal("1 / 6", Text("achievementsCompleted"));
+        Assert.Equal("1 / 7", Text("achievementsCompleted"));
         Assert.True(HeadlessEngine.Find("pendingAchievements").activeSelf);
         Assert.False(Profile.PendingAchievements);
         Assert.Single(HeadlessEngine.Find("recentAchievements").GetComponentsInChildren<RecentAchievement>());

@@ -56,8 +56,13 @@ namespace UnityEngine.EventSystems
                 return false;
             }
             PointerEventData data = NewData();
-            GameObject downTarget;
-            Send<IPointerDownHandler>(go, data, (h, d) => h.OnPointerDown(d), out downTarget);
+            GameObject downTarget = null;
+            // A finger held on the object (hold) moves there: no new press, and it lifts with release.
+            bool held = pressed.ContainsKey(go);
+            if (!held)
+            {
+                Send<IPointerDownHandler>(go, data, (h, d) => h.OnPointerDown(d), out downTarget);
+            }
             GameObject target = Find<IDragHandler>(go);
             bool handled = target != null;
             if (handled)
@@ -73,7 +78,7 @@ namespace UnityEngine.EventSystems
             {
                 SendTo<IPointerUpHandler>(downTarget, data, (h, d) => h.OnPointerUp(d));
             }
-            if (target != null)
+            if (target != null && !held)
             {
                 SendTo<IEndDragHandler>(target, data, (h, d) => h.OnEndDrag(d));
             }
