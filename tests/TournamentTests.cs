@@ -1,5 +1,6 @@
 using System.Linq;
 using Selrolor.WelnoNex;
+using Selrolor.WelnoNex.UI;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -7,14 +8,22 @@ using Xunit;
 
 public class TournamentTests : GameRun
 {
-    /// <summary>Signs in, chooses the tournament as the selection screen would and waits for the bracket.</summary>
+    /// <summary>A new device readied by setUp opens the tournament selection with the main menu's button.</summary>
+    static void OpenTournamentSelection(System.Action<WelnoNexProfileData> setUp)
+    {
+        OpenMenuOnNewDevice(setUp);
+        // The menu's due prompt, the minigame tokens offer, is closed first.
+        Tap("closeButton");
+        Tap("tournamentsButton");
+        Assert.True(RunUntilScene("OutGameTournamentSelectionScene", 120));
+    }
+
+    /// <summary>Taps the tournament's card on the selection screen and waits for the bracket.</summary>
     static void EnterTournament(string id)
     {
-        NewDevice();
         TournamentSceneController.currentMatchup = null;
-        Program.Start();
-        Assert.True(RunUntilScene("OutGameMainMenuScene"));
-        Assert.True(Program.Execute("tournament " + id));
+        OpenTournamentSelection(PlayedOn);
+        Tap(id);
         Assert.True(RunUntilScene("OutGameTournamentScene", 60));
     }
 
@@ -108,5 +117,24 @@ public class TournamentTests : GameRun
         Assert.NotNull(Winner("finalsUI"));
         Assert.NotEqual(User, Winner("finalsUI"));
         Assert.Equal(4500u, UserDataManager.Instance.InventoryManager.SoftCurrency);
+    }
+
+    [Fact]
+    public void WithTooFewCoinsATournamentLeadsToTheShopAndTakesNothing()
+    {
+        OpenTournamentSelection(p => { PlayedOn(p); UserDataManager.Instance.InventoryManager.RemoveItem(CurrencyHelper.SoftCurrency, 4501); });
+        Tap("tournament0");
+        Assert.Contains(I2.Loc.ScriptLocalization.TOURNAMENT_SELECTION_CANT_PAY_FEE, Texts<MessagePopup>());
+        Tap("button");
+        Assert.True(RunUntilScene("OutGameMainShopScene", 300));
+        Assert.Equal(499u, UserDataManager.Instance.InventoryManager.SoftCurrency);
+    }
+
+    [Fact]
+    public void TheBackKeyReturnsFromTheSelectionToTheMenu()
+    {
+        OpenTournamentSelection(PlayedOn);
+        Assert.True(Program.Execute("key escape"));
+        Assert.True(RunUntilScene(Menu, 60));
     }
 }
