@@ -130,12 +130,7 @@ public class PracticeTests : GameRun
     [Fact]
     public void ThePartTwoLevelIsFinishedByReturnsAimedIntoTheLeftCentreAndRightZones()
     {
-        StartOnNewDevice();
-        RGTutorial_PlayerPrefs.SetIsFirstPartIsCompleted(true);
-        Profile.SagaMapLevelProgress = new List<object> { 400, 400, 400 };
-        WelnoNexSceneManager.LoadScene(RGScenes.OutGameSagaMapScene);
-        Assert.True(RunUntilScene("OutGameSagaMapScene"));
-        HeadlessEngine.Run(150);
+        SagaMapTests.OpenMap(400, 400, 400);
         Tap("Play4");
         Assert.True(RunUntilScene("InGameGameScene", 10));
         Assert.Equal(InGameTutorialMode.SecondPart, InOutGameExchangeLayer.TutorialMode);

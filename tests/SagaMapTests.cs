@@ -20,7 +20,7 @@ public class SagaMapTests : GameRun
     static string[] Tappable => HeadlessPointer.TappableNames().ToArray();
 
     /// <summary>A new account with the given saved progress, on the map as the main menu's solo button opens it.</summary>
-    static void OpenMap(params int[] progress)
+    internal static void OpenMap(params int[] progress)
     {
         StartOnNewDevice();
         RGTutorial_PlayerPrefs.SetIsFirstPartIsCompleted(true);
