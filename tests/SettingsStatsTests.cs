@@ -194,9 +194,12 @@ public class SettingsStatsTests : GameRun
         string account = Profile.AccountId;
         string guestName = Profile.Name;
         uint hard = UserDataManager.Instance.InventoryManager.HardCurrency;
+        int persisted = 0;
+        UserDataManager.Instance.BelviniaManager.authenticationManager.CompletedCreatePersistentAccount += e => persisted++;
         Open("SettingsButton", "OutGameSettingsScene");
         Tap("FacebookButton");
         HeadlessEngine.Run(60);
+        Assert.Equal(1, persisted);
         Assert.Equal(account, LinkedAccount());
         Assert.Equal(hard + 10, UserDataManager.Instance.InventoryManager.HardCurrency);
         Assert.Equal("Log out", Texts<FacebookButton>().Last());

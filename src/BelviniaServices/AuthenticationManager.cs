@@ -40,8 +40,8 @@ namespace Selrolor.WelnoNex.BelviniaServices
         private AuthenticationOperation operation;
 
         /// <summary>
-        /// Completion flags are only ever set to true, never reset, so a later operation sees flags
-        /// left over from the earlier login.
+        /// Completion flags are set to true as data arrives; Persist resets the ones it waits for
+        /// before reloading the profile.
         /// </summary>
         bool receivedServerTime;
 
@@ -141,11 +141,11 @@ namespace Selrolor.WelnoNex.BelviniaServices
 
                 case AuthenticationOperation.Persist:
 
-                    // Persist reuses the profile and inventory flags, which are still true from
-                    // the login, so success can be reported as soon as the Facebook name, picture
-                    // and friend list arrive.
+                    // Persist waits for the reloaded profile and inventory and for the Facebook
+                    // name, picture and friend list; the profile flag is cleared once reported.
                     if (initializedProfile && initializedInventory && receivedFacebookName && receivedFacebookPicture && initializedFriendList)
                     {
+                        initializedProfile = false;
                         Registry.Log.Log(BelviniaManager.LOG_CHANNEL, LogSeverity.Info, $"Successfully enabled account persistence");
 
                         if (CompletedCreatePersistentAccount != null) CompletedCreatePersistentAccount(null);
@@ -448,6 +448,8 @@ namespace Selrolor.WelnoNex.BelviniaServices
             {
                 // Reloading the profile starts the chain again: Facebook data, inventory and
                 // resources, ending in the Persist check.
+                initializedProfile = initializedInventory = false;
+                receivedFacebookName = receivedFacebookPicture = initializedFriendList = false;
                 userDataManager.ProfileManager.InitializeProfileManager(Registry.SessionProvider.Session.AccountId);
             }
             else // error
