@@ -141,6 +141,14 @@ public class ShopTests : GameRun
     }
 
     [Fact]
+    public void TakingMoreCoinsThanTheLocalCopyHoldsLeavesNone()
+    {
+        StartOnNewDevice();
+        UserDataManager.Instance.InventoryManager.RemoveLocalItem("SoftCurrency", 6000);
+        Assert.Equal(0u, Have("SoftCurrency"));
+    }
+
+    [Fact]
     public void ABuyTheServerRefusesShowsItsMessageAndKeepsTheCoins()
     {
         OpenShop();

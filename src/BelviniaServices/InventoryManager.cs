@@ -537,9 +537,8 @@ namespace Selrolor.WelnoNex.BelviniaServices
             // analytics event and InventoryUpdated still fire below.
             if (items.ContainsKey(item))
             {
-                // This is uint subtraction. In an unchecked context, removing more than is held
-                // wraps to a very large value instead of stopping at zero.
-                items[item] = items[item] - quantity;
+                // This is uint subtraction. Removing more than is held stops at zero.
+                items[item] = items[item] > quantity ? items[item] - quantity : 0;
             }
 
             // Трата валюты: отправляем ивент на фейсбук
