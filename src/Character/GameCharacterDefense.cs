@@ -93,8 +93,8 @@ namespace Selrolor.WelnoNex.Character
                 Debug.LogError("Unknown defense type: " + defenseType);
             }
 
-            // Update requests a return once stateTimer passes 0.1 s, even if ReportBallPos never
-            // reaches the ball.
+            // Update requests a return once 0.1 s pass without a ReportBallPos call, even if
+            // ReportBallPos never reaches the ball.
             stateTimer = 0f;
         }
 
@@ -102,6 +102,7 @@ namespace Selrolor.WelnoNex.Character
         {
             if(!ReturnRequested)
             {
+                stateTimer = 0f;
                 float dz = ballCurrentPos.z - ballStartPos.z;
                 float startDz = startPos.z - ballStartPos.z;
                 // This is the fraction of the z distance from the ball start to the character that
