@@ -480,7 +480,7 @@ namespace Selrolor.WelnoNex.Character
         if (canReachToBall)
         {
           float powerValue = 1f;
-          if (powerBar.IsVisible())
+          if (powerBar && powerBar.IsVisible())
           {
             powerValue = powerBar.CurrentValue;
           }
