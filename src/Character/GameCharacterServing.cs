@@ -303,9 +303,9 @@ namespace Selrolor.WelnoNex.Character
                         // Maps the joystick x range [-1, 1] to an aim in [0, 1], e.g. -1 gives 0
                         // and 0.2 gives 0.6.
                         savedServeAim = (screenJoystick.LastClampedValue.x + 1) * 0.5f;
-                        // ServePower still holds the previous serve's value here, since MakeServe
-                        // updates it later.
-                        savedPostServeInertia = ServePower * POST_SERVE_INERTIA;
+                        // ServePower is only updated later by MakeServe, so the power just
+                        // captured from the bar is used here.
+                        savedPostServeInertia = savedPowerBar * POST_SERVE_INERTIA;
                     }
                     else if ((int) newTime < (int) oldTime)
                     {
@@ -466,7 +466,7 @@ namespace Selrolor.WelnoNex.Character
                     // at the hit moment of the animation.
                     savedPowerBar = powerBar.CurrentValue;
                     savedServeAim = (screenJoystick.LastClampedValue.x + 1) * 0.5f;
-                    savedPostServeInertia = ServePower * POST_SERVE_INERTIA;
+                    savedPostServeInertia = savedPowerBar * POST_SERVE_INERTIA;
 
                     if (animationController)
                     {
