@@ -75,6 +75,10 @@ namespace Selrolor.WelnoNex
 							DisableHats();
 						}
 					}
+					else
+					{
+						DisableHats();
+					}
 				}
 				else
 				{
