@@ -21,8 +21,8 @@ namespace Selrolor.WelnoNex
 
             JSONProtocolSerializer serializer = new JSONProtocolSerializer();
 
-            // A missing property leaves that list null, and the random pickers below would then
-            // throw.
+            // A missing property leaves that list null, and the random pickers below then return
+            // false.
             if (item.Properties.TryGetValue("maleGacha", out genericObject))
             {
                 maleGachas = Json.decode<List<string>>(genericObject as string);
@@ -104,7 +104,7 @@ namespace Selrolor.WelnoNex
         /// </summary>
         public bool TryGetRandomMaleGacha(out string gacha)
         {
-            if (maleGachas.Count > 0)
+            if (maleGachas != null && maleGachas.Count > 0)
             {
                 gacha = maleGachas[UnityEngine.Random.Range(0, maleGachas.Count)];
                 return true;
@@ -116,7 +116,7 @@ namespace Selrolor.WelnoNex
 
         public bool TryGetRandomFemaleGacha(out string gacha)
         {
-            if (femaleGachas.Count > 0)
+            if (femaleGachas != null && femaleGachas.Count > 0)
             {
                 gacha = femaleGachas[UnityEngine.Random.Range(0, femaleGachas.Count)];
                 return true;
