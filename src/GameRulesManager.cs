@@ -512,7 +512,7 @@ namespace Selrolor.WelnoNex
 
             // Player "C" is this machine's side. It is A if A is local, otherwise B.
             bool isPlayerCServed = false;
-            if (playerA && playerA.IsMine)
+            if (playerA && IsPlayerALocal())
             {
                 isPlayerCServed = isPlayerAServed;
             }
@@ -522,12 +522,12 @@ namespace Selrolor.WelnoNex
             }
 
             bool isPlayerCWonAPpoint = false;
-            if ((playerA.IsMine && isPlayerAWonAPoint) || (playerB.IsMine && isPlayerBWonAPpoint))
+            if ((IsPlayerALocal() && isPlayerAWonAPoint) || (IsPlayerBLocal() && isPlayerBWonAPpoint))
             {
                 isPlayerCWonAPpoint = true;
             }
 
-            if (isPlayerCServed && originalHitType == BallHitType.Serve)
+            if (isPlayerCServed && isPlayerCWonAPpoint && originalHitType == BallHitType.Serve)
             {
                 InOutGameExchangeLayer.AcesNumThisGame += 1;
             }
