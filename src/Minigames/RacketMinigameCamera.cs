@@ -86,16 +86,16 @@ namespace Selrolor.WelnoNex.Minigames
             var targetPosition = GetTargetPosition();
             if (transform.position != targetPosition)
             {
-                // Moves at most cameraSpeed units per frame, not per second. With the default 2, a
-                // target 5 units away is reached on the third frame and then held exactly.
-                transform.position = Vector3.MoveTowards(transform.position, targetPosition, cameraSpeed);
+                // Moves at most cameraSpeed units per second. With the default 2, a
+                // target 5 units away is reached after 2.5 seconds and then held exactly.
+                transform.position = Vector3.MoveTowards(transform.position, targetPosition, cameraSpeed * Time.deltaTime);
             }
 
-            // Size eases by zoomSpeed per frame. From 10 toward 5 with the default 2, it goes 8,
-            // 6, 5.
+            // Size eases by zoomSpeed per second. From 10 toward 5 with the default 2, it takes
+            // 2.5 seconds.
             var fov = GetTargetFovSize();
             if (fov != cam.orthographicSize)
-                cam.orthographicSize = Mathf.MoveTowards(cam.orthographicSize, fov, zoomSpeed);
+                cam.orthographicSize = Mathf.MoveTowards(cam.orthographicSize, fov, zoomSpeed * Time.deltaTime);
         }
 
         #endregion Unity

@@ -103,7 +103,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView { get; set; } = 60f;
-        public float orthographicSize { get; set; } = 5f;
+        public float orthographicSize = 5f;
         public bool orthographic;
 
         public static Camera main
