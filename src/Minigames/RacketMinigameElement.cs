@@ -151,9 +151,13 @@ namespace Selrolor.WelnoNex.Minigames
 
         public void StopArrowBlinking()
         {
-            // Passing true completes the tween, which returns the arrow to a defined alpha instead
+            // The arrow colour is reset from the skin so it returns to a defined alpha instead
             // of freezing it mid-fade.
             dragOverArrow.DOKill(true);
+            if (skin != null)
+            {
+                dragOverArrow.color = skin.dragAreaArrowColor;
+            }
         }
     }
 }
