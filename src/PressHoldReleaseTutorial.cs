@@ -37,10 +37,10 @@ namespace Selrolor.WelnoNex
 
 		private void OnEnable()
 		{
-			GameEventsHub.OnTutorialJoystickPrepareTime += () => { SetState(State.Prepare); };
+			GameEventsHub.OnTutorialJoystickPrepareTime += SetPrepareState;
 			GameEventsHub.OnTutorialJoystickHoldTime += SetHoldState;
-			GameEventsHub.OnTutorialJoystickReleaseTime += () => { SetState(State.Release); };
-			GameEventsHub.OnTutorialJoystickHideTime += () => { SetState(State.Invisible); };
+			GameEventsHub.OnTutorialJoystickReleaseTime += SetReleaseState;
+			GameEventsHub.OnTutorialJoystickHideTime += SetInvisibleState;
 
 			// The finger hints show only in solo mode on the first saga level.
 			for (int i = 0; i < fingers.Length; i++)
@@ -63,7 +63,25 @@ namespace Selrolor.WelnoNex
 
 		private void OnDisable()
 		{
+			GameEventsHub.OnTutorialJoystickPrepareTime -= SetPrepareState;
 			GameEventsHub.OnTutorialJoystickHoldTime -= SetHoldState;
+			GameEventsHub.OnTutorialJoystickReleaseTime -= SetReleaseState;
+			GameEventsHub.OnTutorialJoystickHideTime -= SetInvisibleState;
+		}
+
+		private void SetPrepareState()
+		{
+			SetState(State.Prepare);
+		}
+
+		private void SetReleaseState()
+		{
+			SetState(State.Release);
+		}
+
+		private void SetInvisibleState()
+		{
+			SetState(State.Invisible);
 		}
 
 		/// <summary>
