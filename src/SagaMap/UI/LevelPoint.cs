@@ -59,6 +59,8 @@ namespace Selrolor.WelnoNex.SagaMap.UI
         [SerializeField]
         private RectTransform uiPlayerMarkerPos;
 
+        private Sequence unlockedLoopSequence;
+
         public Transform PlayerMarkerTransform
         {
             get
@@ -219,7 +221,13 @@ namespace Selrolor.WelnoNex.SagaMap.UI
                 {
                     // A level that stays unlocked gets an endless pulse of its circle: 1.5s per
                     // cycle, 0.75s up to 1.4x and 0.75s back.
+                    if (unlockedLoopSequence != null)
+                    {
+                        unlockedLoopSequence.Kill();
+                    }
+                    uiUnlockedCircle.transform.localScale = Vector3.one;
                     Sequence sequenceLevel0_Unlocked_LoopAnimation = DOTween.Sequence();
+                    unlockedLoopSequence = sequenceLevel0_Unlocked_LoopAnimation;
                     sequenceLevel0_Unlocked_LoopAnimation
                         .Append(uiUnlockedCircle.transform.DOScale(new Vector3(1.4f, 1.4f, 1f), 0.75f))
                         .Append(uiUnlockedCircle.transform.DOScale(Vector3.one, 0.75f))
@@ -420,6 +428,15 @@ namespace Selrolor.WelnoNex.SagaMap.UI
         private void Awake()
         {
 
+        }
+
+        private void OnDestroy()
+        {
+            if (unlockedLoopSequence != null)
+            {
+                unlockedLoopSequence.Kill();
+                unlockedLoopSequence = null;
+            }
         }
 
         /// <summary>
