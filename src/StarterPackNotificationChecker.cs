@@ -65,9 +65,9 @@ namespace Selrolor.WelnoNex
                         end += 7;
                     }
 
-                    // With no wrap (for example start 1, end 3) any day from 1 up counts, because
-                    // the OR takes today >= start alone.
-                    if (today >= start || today <= end % 7)
+                    // With no wrap (for example start 1, end 3) today must lie between start and end;
+                    // an unrolled window counts from start onward or up to end % 7.
+                    if (end < 7 ? (today >= start && today <= end) : (today >= start || today <= end % 7))
                     {
                         int endDayDiff = (starterPack.EndDay - (int) now.DayOfWeek + 7) % 7;
                         DateTime endDateTime = now.AddDays(endDayDiff + 1).Date;
