@@ -61,6 +61,14 @@ namespace Selrolor.WelnoNex.UI
             if (instantly || value <= currentValue)
             {
                 currentValue = value;
+                targetValue = value;
+                if (updating)
+                {
+                    updating = false;
+                    accumulatedDelta = 0;
+                    tweenSequence.OnComplete(null);
+                    tweenSequence.SetAutoKill(true);
+                }
                 UpdateText();
             }
             else
