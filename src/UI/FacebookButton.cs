@@ -204,10 +204,10 @@ namespace Selrolor.WelnoNex.UI
         {
             var items = new ItemsCollection();
             items.Add(CurrencyHelper.HardCurrency, this.hardCurrencyReward);
-            UserDataManager.Instance.InventoryManager.AddItems(items, ReceivedReward, FailedReceiveReward);
 
             // The flag is set right away, before the inventory call reports back.
             UserDataManager.Instance.ProfileManager.UserProfile.ReceivedFacebookLoginReward = true;
+            UserDataManager.Instance.InventoryManager.AddItems(items, ReceivedReward, FailedReceiveReward);
         }
 
         private void ReceivedReward()
@@ -218,6 +218,7 @@ namespace Selrolor.WelnoNex.UI
 
         private void FailedReceiveReward(Exception exception)
         {
+            UserDataManager.Instance.ProfileManager.UserProfile.ReceivedFacebookLoginReward = false;
             PopupManager.Instance.HideLoadingPopup();
             PopupManager.Instance.ShowMessagePopup(ScriptLocalization.ERROR, exception.Message, ScriptLocalization.CONTINUE, PopupManager.PopupPriority.Medium, null);
         }
