@@ -138,6 +138,7 @@ namespace Selrolor.WelnoNex.UI
 			MasterAudioHelper.PlayButtonSound();
 
 			// Uses the same first price entry as Init, so its currency matches discountedPrice.
+			if (bag.Content.Price[0].Count != 1) return;
 			var pair = bag.Content.Price[0].First();
 
 			if (UserDataManager.Instance.InventoryManager.GetItemQuantity(pair.Key) >= discountedPrice)
