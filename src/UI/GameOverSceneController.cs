@@ -343,11 +343,26 @@ namespace Selrolor.WelnoNex.UI
                                 (int)this.stadium.Price, 
                                 true); 
                 if (globalFlow.Error != null) {
-                    // Every failure recurses straight away with no delay and no limit on attempts;
-                    // this coroutine only finishes once the submit succeeds.
+                    yield return this.WaitForRetry(globalFlow.Error);
                     yield return this.SubmitClanVsClanScore();
                 }
             }
+        }
+
+        /// <summary>
+        /// Each failed submit waits for the player to choose retry before submitting again; the
+        /// submit coroutines only finish once the submit succeeds.
+        /// </summary>
+        private IEnumerator WaitForRetry(Exception error)
+        {
+            bool retry = false;
+            PopupManager.Instance.ShowMessagePopup(
+                ScriptLocalization.ERROR,
+                error.Message,
+                ScriptLocalization.RETRY,
+                PopupManager.PopupPriority.Medium,
+                () => retry = true);
+            yield return new WaitUntil(() => retry);
         }
 
         private IEnumerator SubmitGlobalScore()
@@ -360,6 +375,7 @@ namespace Selrolor.WelnoNex.UI
                             true);
             if(globalFlow.Error != null)
             {
+                yield return this.WaitForRetry(globalFlow.Error);
                 yield return this.SubmitGlobalScore();
             }
         }
@@ -374,6 +390,7 @@ namespace Selrolor.WelnoNex.UI
                             true);
             if(nationalFlow.Error != null)
             {
+                yield return this.WaitForRetry(nationalFlow.Error);
                 yield return this.SubmitNationalScore();
             }
         }
@@ -386,6 +403,7 @@ namespace Selrolor.WelnoNex.UI
                             (int)this.stadium.Price);
             if(leagueFlow.Error != null)
             {
+                yield return this.WaitForRetry(leagueFlow.Error);
                 yield return this.SubmitLeagueScore();
             }
         }
