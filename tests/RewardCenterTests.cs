@@ -160,6 +160,9 @@ public class RewardCenterTests : GameRun
         Assert.Equal(I2.Loc.ScriptLocalization.FACEBOOK_INVITE_TEXT + " -> 100002", FB.Requests.Last());
         Assert.Equal(5005u, OnServer("SoftCurrency"));
         Assert.Equal(new[] { "Friend One", "Friend Two +" }, Friends());
+        // Inviting the same friend again pays nothing more.
+        TapAndWait("inviteButton");
+        Assert.Equal(5005u, OnServer("SoftCurrency"));
 
         // Back in the reward center later, the invited friend is listed without a reward.
         Program.Execute("key escape");

@@ -24,6 +24,8 @@ namespace Selrolor.WelnoNex.UI
 
         string facebookId;
         string facebookName;
+        bool alreadyInvited;
+        Sprite createdSprite;
 
         void Start()
         {
@@ -33,6 +35,17 @@ namespace Selrolor.WelnoNex.UI
         void OnDestroy()
         {
             inviteButton.onClick.RemoveAllListeners();
+            ReleaseAvatar();
+        }
+
+        private void ReleaseAvatar()
+        {
+            if (createdSprite != null)
+            {
+                Destroy(createdSprite.texture);
+                Destroy(createdSprite);
+                createdSprite = null;
+            }
         }
 
         public override void SetData(IGetNumber _data)
@@ -40,6 +53,7 @@ namespace Selrolor.WelnoNex.UI
             InvitableFriendData invitableFriend = _data as InvitableFriendData;
             facebookId = invitableFriend.FacebookId;
             facebookName = invitableFriend.Name;
+            alreadyInvited = invitableFriend.alreadyInvited;
 
             friendName.text = invitableFriend.Name;
             rewardAmount.text = InvitableFriendData.inviteReward.ToString("N0");
@@ -55,12 +69,17 @@ namespace Selrolor.WelnoNex.UI
         IEnumerator GetFriendAvatar(string url)
         {
             avatar.sprite = null;
-            WWW w = new WWW(url);
-            yield return w;
-            if (w.texture != null)
+            ReleaseAvatar();
+            using (WWW w = new WWW(url))
             {
-                Sprite sprite = Sprite.Create(w.texture, new Rect(0, 0, w.texture.width, w.texture.height), new Vector2(0.5f, 0.5f));                            
-                avatar.sprite = sprite;
+                yield return w;
+                Texture2D texture = w.texture;
+                if (texture != null)
+                {
+                    ReleaseAvatar();
+                    createdSprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));                            
+                    avatar.sprite = createdSprite;
+                }
             }
         }
 
@@ -84,6 +103,10 @@ namespace Selrolor.WelnoNex.UI
                         PopupManager.Instance.HideLoadingPopup();
                         PopupManager.Instance.ShowMessagePopup(ScriptLocalization.ERROR, result.Error, ScriptLocalization.CONTINUE, PopupManager.PopupPriority.Medium, null);
                     }
+                    else if (alreadyInvited)
+                    {
+                        PopupManager.Instance.HideLoadingPopup();
+                    }
                     else
                     {
                         ReceiveReward();
@@ -105,6 +128,7 @@ namespace Selrolor.WelnoNex.UI
         {
             PopupManager.Instance.HideLoadingPopup();
 
+            alreadyInvited = true;
             SetInvitedState();
             UserDataManager.Instance.ProfileManager.UserProfile.AddInvitedFacebookFriend(facebookName);
         }
