@@ -82,7 +82,10 @@ namespace Selrolor.WelnoNex.UI
             MasterAudioHelper.PlayButtonSound();
 
             // Pops the back action pushed in ShowLanguagesPopup before hiding.
-            BackButtonManager.Instance.RemoveLastAction();
+            if (BackButtonManager.Instance)
+            {
+                BackButtonManager.Instance.RemoveLastAction();
+            }
 
             HideLanguagesPopup();
         }
