@@ -75,12 +75,12 @@ namespace Selrolor.WelnoNex.UI
             // The picture is fetched only when none is cached and a Facebook id exists.
             if (profileData.FacebookPicture == null && !String.IsNullOrEmpty(profileData.FacebookId))
             {
-                // Each Init on a reused row adds one more handler, and every added handler runs
-                // when a picture arrives.
-                OnRemoteUserPicLoaded += LoadFacebookPicture;
+                // Each Init on a reused row replaces the handler, and a picture is applied only
+                // when it belongs to the profile the row currently shows.
+                OnRemoteUserPicLoaded = LoadFacebookPicture;
                 FacebookManager.GetAnyUserPicture(profileData.FacebookId, sprite =>
                 {
-                    if (OnRemoteUserPicLoaded != null)
+                    if (OnRemoteUserPicLoaded != null && profileDataCached == profileData)
                         OnRemoteUserPicLoaded(sprite);
                 }, null);
             }
