@@ -167,9 +167,9 @@ namespace Selrolor.WelnoNex.UI
         // Set initial positions and variables
         public void SetupScroll()
         {
-            // With zero or one card, setup never runs, so the group stays invisible and Update
+            // With no cards, setup never runs, so the group stays invisible and Update
             // does nothing.
-            if (cardPositions.Count > 1)
+            if (cardPositions.Count > 0)
             {
                 SetCurrentCard(0);
                 SelectCurrentCard(true);
