@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using I2.Loc;
@@ -70,7 +71,7 @@ namespace Selrolor.WelnoNex.UI
                 additionalRewardedVideoData.ItemId = rewardedVideoData.ItemId;
                 // Example: Amount 100 with setting "1.5" gives 150; the fraction is truncated by
                 // the uint cast.
-                additionalRewardedVideoData.Amount =  (uint)((float)rewardedVideoData.Amount * Convert.ToSingle(additionalVideoSetting.Content.Data));
+                additionalRewardedVideoData.Amount =  (uint)((float)rewardedVideoData.Amount * Convert.ToSingle(additionalVideoSetting.Content.Data, CultureInfo.InvariantCulture));
             }
             else
             {
@@ -93,6 +94,9 @@ namespace Selrolor.WelnoNex.UI
             {
                 button.onClick.RemoveListener(WatchVideo);
             }
+
+            AdinCubeRewardedEventManager.OnAdCompleted -= OnAdCompleted;
+            AdinCubeRewardedEventManager.OnAdCompleted -= OnAdditionalAdCompleted;
         }
 
         void WatchVideo()
@@ -106,6 +110,7 @@ namespace Selrolor.WelnoNex.UI
 
             // The completion handler subscribes even when no ad was ready, so it will fire on the
             // next completed ad.
+            AdinCubeRewardedEventManager.OnAdCompleted -= OnAdCompleted;
             AdinCubeRewardedEventManager.OnAdCompleted += OnAdCompleted;
         }
          void OnAdCompleted()
