@@ -112,6 +112,7 @@ public class StadiumSelectionTests : GameRun
     public void AnAffordableStadiumDownloadsItsCourtAndStartsAMatchThatTakesTheFeeWithAServerOpponent()
     {
         SignIn();
+        UserDataManager.Instance.ProfileManager.UserProfile.FinishedTutorialPartFour = true;
         AddServerProfile("Rival");
         OpenStadiumSelection();
         uint coins = Inventory.SoftCurrency;
@@ -139,10 +140,12 @@ public class StadiumSelectionTests : GameRun
     public void TheNextArrowFocusesTheNextCardWhosePlayButtonNeedsTheFeeElseGoesToTheShop(uint coins, string scene)
     {
         SignIn();
+        UserDataManager.Instance.ProfileManager.UserProfile.FinishedTutorialPartFour = true;
         OpenStadiumSelection();
         SetCoins(coins);
         StadiumSelectionCard[] cards = Cards();
-        Assert.Equal(new[] { true, false }, cards.Select(c => c.transform.Find("playButton").GetComponent<UnityEngine.UI.Button>().interactable));
+        // Unlocked, each card starts playable; a card that loses the focus is not.
+        Assert.Equal(new[] { true, true }, cards.Select(c => c.transform.Find("playButton").GetComponent<UnityEngine.UI.Button>().interactable));
 
         Assert.True(Program.Execute("hold nextCardArrow"));
         Frames(2);
@@ -209,6 +212,8 @@ public class StadiumSelectionTests : GameRun
             Assert.Equal(locked, card.transform.Find("cardLock").gameObject.activeSelf);
             Assert.Equal(locked, CardTexts(card).Contains("STADIUM_CARD_IS_LOCKED"));
         }
+        // The focused card can be played only once unlocked.
+        Assert.Equal(!locked, Cards()[0].transform.Find("playButton").GetComponent<UnityEngine.UI.Button>().interactable);
     }
 
     /// <summary>Loads the match scene as a card does, in the given matchmaking mode.</summary>

@@ -139,12 +139,12 @@ namespace Selrolor.WelnoNex.UI
         }
 
         /// <summary>
-        /// Focus rewrites playButton.interactable, so this can make a locked card's play button
-        /// interactable again; the lock overlay is set only in CheckIfLocked.
+        /// Focus rewrites playButton.interactable, but a locked card's play button stays
+        /// non-interactable; the lock overlay is set only in CheckIfLocked.
         /// </summary>
         public override void OnScrollFocus(bool state)
         {
-            playButton.interactable = state;
+            playButton.interactable = state && !cardLock.activeSelf;
             flipButton.interactable = state;
         }
         
