@@ -40,9 +40,6 @@ namespace Selrolor.WelnoNex.UI {
             }
         }
 
-        /// <summary>
-        /// With an empty array, the callback line further down throws an index error.
-        /// </summary>
         public virtual void SlideIn(Action callback = null)
         {
             float higherSlideInDuration = 0;
@@ -58,6 +55,14 @@ namespace Selrolor.WelnoNex.UI {
                 }
             }
 
+            if(this.slidableComponents.Length == 0)
+            {
+                if(callback != null)
+                {
+                    callback();
+                }
+                return;
+            }
             // Assing the callback to the longest duration component so it's only 
             // called once
             this.slidableComponents[indexOfHigher].Callback += callback;
@@ -89,6 +94,14 @@ namespace Selrolor.WelnoNex.UI {
             }
 
             // Manage callback
+            if(this.slidableComponents.Length == 0)
+            {
+                if(callback != null)
+                {
+                    callback();
+                }
+                return;
+            }
             var slidableComponent = this.slidableComponents[indexOfHigher];
             // Chained onto the longest slide, so input stays blocked until every part has finished
             // moving.
