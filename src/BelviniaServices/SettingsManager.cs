@@ -35,7 +35,7 @@ namespace Selrolor.WelnoNex.BelviniaServices
             {
                 // Convert throws if Data is not numeric, and for uint on negative values; the
                 // default is used only when the label is missing.
-                return Convert.ToSingle(setting.Content.Data);
+                return Convert.ToSingle(setting.Content.Data, System.Globalization.CultureInfo.InvariantCulture);
             }
             return defaultValue;
         }
