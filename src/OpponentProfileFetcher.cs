@@ -35,7 +35,7 @@ namespace Selrolor.WelnoNex
             {
                 // The setting is read as a float compared against Random.value, so 0 never and 1
                 // always restricts to profiles with a FacebookId.
-                return System.Convert.ToSingle(setting.Content.Data);
+                return System.Convert.ToSingle(setting.Content.Data, System.Globalization.CultureInfo.InvariantCulture);
             }
             return defaultProbability;
         }
