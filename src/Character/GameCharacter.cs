@@ -960,8 +960,8 @@ namespace Selrolor.WelnoNex.Character
 					finalDefaultPos = ballManager.BallCurHorPos + transform.forward * 3f;
 				}
 
-				bool charIsReadyToHitTheBall = RelativePosToPlayer.IsVolleyDefenseHitPosition(transform.position, transform.right, ballManager.BallStartHorPos, ballManager.BallTargetHorPos, ballManager.BallCurPos, ballManager.BallVelocity);
-				bool charIsReadyToHitTheBall2 = RelativePosToPlayer.IsRegularDefenseHitPosition(transform.position, transform.right, ballManager.BallCurPos, ballManager.BallVelocity);
+				bool charIsReadyForVolleyDefense = RelativePosToPlayer.IsVolleyDefenseHitPosition(transform.position, transform.right, ballManager.BallStartHorPos, ballManager.BallTargetHorPos, ballManager.BallCurPos, ballManager.BallVelocity);
+				bool charIsReadyForRegularDefense = RelativePosToPlayer.IsRegularDefenseHitPosition(transform.position, transform.right, ballManager.BallCurPos, ballManager.BallVelocity);
 				bool charIsReadyToPrepareForTheHit = RelativePosToPlayer.IsPositionToStartPreparing(transform.position, transform.right, ballManager.BallStartHorPos, ballManager.BallTargetHorPos, ballManager.BallCurPos, ballManager.BallVelocity);
 
 				if (charIsReadyToPrepareForTheHit)
@@ -981,22 +981,22 @@ namespace Selrolor.WelnoNex.Character
 							if (tutorialEventHook.StateInfo.CurrentStep == RGTutorial_StepId.MoveTowardsTheBall_Task)
 							{
 								// The player coming within reach of the ball is reported once per ball.
-								if ((charIsReadyToHitTheBall || charIsReadyToHitTheBall2 || charIsReadyToPrepareForTheHit) && !wasBallReachedInTutorial && !IsAi)
+								if ((charIsReadyForVolleyDefense || charIsReadyForRegularDefense || charIsReadyToPrepareForTheHit) && !wasBallReachedInTutorial && !IsAi)
 								{
 									wasBallReachedInTutorial = true;
 									RGTutorial_StaticTriggersHub.InvokeOnPlayerReachedBall();
 								}
-								charIsReadyToHitTheBall = false;
+								charIsReadyForVolleyDefense = false;
 								charIsReadyToPrepareForTheHit = false;
-								charIsReadyToHitTheBall2 = false;
+								charIsReadyForRegularDefense = false;
 							}
 							else if (
 								tutorialEventHook.StateInfo.CurrentStep == RGTutorial_StepId.ReturnTheBallXTimes_Task ||
 								tutorialEventHook.StateInfo.CurrentStep == RGTutorial_StepId.AimReturnHit_Task
 							)
 							{
-								charIsReadyToHitTheBall = false;
-								charIsReadyToHitTheBall2 = false;
+								charIsReadyForVolleyDefense = false;
+								charIsReadyForRegularDefense = false;
 							}
 						}
 					}
@@ -1010,7 +1010,7 @@ namespace Selrolor.WelnoNex.Character
 						ballManager.CurrentHitType == BallHitType.Volley
 					)
 					{
-						charIsReadyToHitTheBall2 = false;
+						charIsReadyForRegularDefense = false;
 					}
 				}
 
@@ -1022,9 +1022,9 @@ namespace Selrolor.WelnoNex.Character
 						{
 							if (tutorialEventHook.StateInfo.IsTutorialActive)
 							{
-								charIsReadyToHitTheBall = false;
+								charIsReadyForVolleyDefense = false;
 								charIsReadyToPrepareForTheHit = false;
-								charIsReadyToHitTheBall2 = false;
+								charIsReadyForRegularDefense = false;
 							}
 						}
 					}
@@ -1033,7 +1033,7 @@ namespace Selrolor.WelnoNex.Character
 				// The checks run in priority order: volley, then regular defense, then preparing.
 				// Without control (IsUnderControl false), the first saga level pauses and waits
 				// instead of switching state.
-				if (charIsReadyToHitTheBall)
+				if (charIsReadyForVolleyDefense)
 				{
 					if (characterMovement.IsUnderControl)
 					{
@@ -1057,7 +1057,7 @@ namespace Selrolor.WelnoNex.Character
 					}
 
 				}
-				else if (charIsReadyToHitTheBall2)
+				else if (charIsReadyForRegularDefense)
 				{
 					if (characterMovement.IsUnderControl)
 					{
