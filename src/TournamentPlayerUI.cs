@@ -1,4 +1,3 @@
-using System;
 using DG.Tweening;
 using TMPro;
 using UnityEngine;
@@ -63,7 +62,7 @@ namespace Selrolor.WelnoNex
             // again.
             if (profile.FacebookPicture == null && !(profile.FacebookId == null))
             {
-                FacebookManager.GetAnyUserPicture(profile.FacebookId, new Action<Sprite>(this.OnRemoteUserpicLoaded), new Action<string>(this.OnRemoteUserpicLoadingFailed));
+                FacebookManager.GetAnyUserPicture(profile.FacebookId, this.OnRemoteUserpicLoaded, this.OnRemoteUserpicLoadingFailed);
             }
         }
 

@@ -283,7 +283,7 @@ namespace Selrolor.WelnoNex.BelviniaServices
         {
             // A fresh component is added on each call and destroyed after success; the serialized
             // reference is overwritten.
-            acceleratedResourceManager = gameObject.AddComponent<AcceleratedResourceInitializerManager>() as AcceleratedResourceInitializerManager;
+            acceleratedResourceManager = gameObject.AddComponent<AcceleratedResourceInitializerManager>();
             acceleratedResourceManager.InitializedAccelerateResourceManager += OnInitializedAcceleratedResourceManager;
             acceleratedResourceManager.FailedInitializeAcceleratedResourceManager += OnFailedAcceleratedResourceManagerInitialization;
             acceleratedResourceManager.Initialize();

@@ -71,7 +71,7 @@ namespace Selrolor.WelnoNex.UI
                 additionalRewardedVideoData.ItemId = rewardedVideoData.ItemId;
                 // Example: Amount 100 with setting "1.5" gives 150; the fraction is truncated by
                 // the uint cast.
-                additionalRewardedVideoData.Amount =  (uint)((float)rewardedVideoData.Amount * Convert.ToSingle(additionalVideoSetting.Content.Data, CultureInfo.InvariantCulture));
+                additionalRewardedVideoData.Amount =  (uint)(rewardedVideoData.Amount * Convert.ToSingle(additionalVideoSetting.Content.Data, CultureInfo.InvariantCulture));
             }
             else
             {
@@ -123,7 +123,7 @@ namespace Selrolor.WelnoNex.UI
                 ScriptLocalization.FREE_CASH_GOT_REWARD, 
                 CollectRewardType.LocalAndBelvinia, 
                 PopupManager.PopupPriority.Medium,
-                new System.Action(CheckIfVideoAvailable));
+                CheckIfVideoAvailable);
         }
         void WatchAdditionalVideo()
         {
@@ -143,7 +143,7 @@ namespace Selrolor.WelnoNex.UI
                 ScriptLocalization.FREE_CASH_GOT_REWARD, 
                 CollectRewardType.LocalAndBelvinia, 
                 PopupManager.PopupPriority.Medium,
-                new System.Action(CheckIfVideoAvailable));
+                CheckIfVideoAvailable);
         }
 
         /// <summary>

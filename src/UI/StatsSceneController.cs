@@ -1,5 +1,4 @@
 using Selrolor.Belvinia.Common;
-using System;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -49,7 +48,7 @@ namespace Selrolor.WelnoNex.UI
 
         private void Start()
         {
-            BackButtonManager.Instance.SetBaseBackAction(new Action(this.GoBack));
+            BackButtonManager.Instance.SetBaseBackAction(this.GoBack);
             WelnoNexProfileData welnoNexProfileData = UserDataManager.Instance.ProfileManager.UserProfile;
             this.winsInARow.text = welnoNexProfileData.WinsInARow.ToString();
             // Zero games played shows "-" instead of dividing by zero.
@@ -103,7 +102,7 @@ namespace Selrolor.WelnoNex.UI
             this.groupSlider.SlideIn(null);
             if (this.achievementsButton)
             {
-                this.achievementsButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.ShowAchievementsMenu));
+                this.achievementsButton.onClick.AddListener(this.ShowAchievementsMenu);
             }
             // The pending indicator is refreshed before the flag is cleared, so it reflects the
             // achievement manager's state at the time the screen opens.
@@ -126,7 +125,7 @@ namespace Selrolor.WelnoNex.UI
             {
                 // RemoveListener matches on target and method, so a new delegate over the same
                 // method still removes the one added in Start.
-                this.achievementsButton.onClick.RemoveListener(new UnityEngine.Events.UnityAction(this.ShowAchievementsMenu));
+                this.achievementsButton.onClick.RemoveListener(this.ShowAchievementsMenu);
             }
         }
 
@@ -137,7 +136,7 @@ namespace Selrolor.WelnoNex.UI
             this.achievementsMenu.Show(null);
             // The back button now returns to the stats page instead of running the base GoBack
             // action.
-            BackButtonManager.Instance.AddSubBackAction(new Action(this.ShowStatsMenu), false);
+            BackButtonManager.Instance.AddSubBackAction(this.ShowStatsMenu, false);
         }
 
         private void ShowStatsMenu()
@@ -158,7 +157,7 @@ namespace Selrolor.WelnoNex.UI
         private void GoBack()
         {
             // The previous scene is loaded only after the slide-out animation completes.
-            this.groupSlider.SlideOut(new Action(WelnoNexSceneManager.LoadPreviousScene));
+            this.groupSlider.SlideOut(WelnoNexSceneManager.LoadPreviousScene);
         }
     }
 }
