@@ -475,7 +475,7 @@ namespace Selrolor.WelnoNex
         [PunRPC]
         void RpcApplyScoreChange(bool isPlayerAWonAPoint, BallHitType originalHitType)
         {
-            bool isPlayerBWonAPpoint = !isPlayerAWonAPoint;
+            bool isPlayerBWonAPoint = !isPlayerAWonAPoint;
             // The server is taken from the points before this point is added.
             bool isPlayerAServed = IsPlayerAServing(pointsA, pointsB);
             bool isPlayerBServed = !isPlayerAServed;
@@ -510,34 +510,34 @@ namespace Selrolor.WelnoNex
                 pointsB = 0;
             }
 
-            // Player "C" is this machine's side. It is A if A is local, otherwise B.
-            bool isPlayerCServed = false;
+            // This machine's side is A if A is local, otherwise B.
+            bool isLocalPlayerServed = false;
             if (playerA && IsPlayerALocal())
             {
-                isPlayerCServed = isPlayerAServed;
+                isLocalPlayerServed = isPlayerAServed;
             }
             else
             {
-                isPlayerCServed = isPlayerBServed;
+                isLocalPlayerServed = isPlayerBServed;
             }
 
-            bool isPlayerCWonAPpoint = false;
-            if ((IsPlayerALocal() && isPlayerAWonAPoint) || (IsPlayerBLocal() && isPlayerBWonAPpoint))
+            bool isLocalPlayerWonAPoint = false;
+            if ((IsPlayerALocal() && isPlayerAWonAPoint) || (IsPlayerBLocal() && isPlayerBWonAPoint))
             {
-                isPlayerCWonAPpoint = true;
+                isLocalPlayerWonAPoint = true;
             }
 
-            if (isPlayerCServed && isPlayerCWonAPpoint && originalHitType == BallHitType.Serve)
+            if (isLocalPlayerServed && isLocalPlayerWonAPoint && originalHitType == BallHitType.Serve)
             {
                 InOutGameExchangeLayer.AcesNumThisGame += 1;
             }
 
-            if (isPlayerCWonAPpoint && originalHitType == BallHitType.Lob)
+            if (isLocalPlayerWonAPoint && originalHitType == BallHitType.Lob)
             {
                 InOutGameExchangeLayer.WinningLobesThisGame += 1;
             }
 
-            if (isPlayerCWonAPpoint && originalHitType == BallHitType.Drop)
+            if (isLocalPlayerWonAPoint && originalHitType == BallHitType.Drop)
             {
                 InOutGameExchangeLayer.WinningShortsThisGame += 1;
             }
