@@ -16,6 +16,8 @@ public class StartTests : GameRun
         StartOnNewDevice();
         string account = UserDataManager.Instance.ProfileManager.UserProfile.AccountId;
         Assert.False(string.IsNullOrEmpty(account));
+        Assert.True(new PlayerPrefsEmailPasswordCredentialSource(Selrolor.Belvinia.Services.Registry.ApplicationId).Load(out EmailPasswordLoginData credentials));
+        Assert.DoesNotContain(credentials.Password, credentials.EmailAddress);
 
         Restart();
         Assert.True(RunUntilScene("OutGameMainMenuScene"));

@@ -1,5 +1,7 @@
 #undef OUTPUT_DEBUG_MSGS
+using System;
 using System.Security.Cryptography;
+using System.Text;
 using UnityEngine;
 
 namespace Selrolor.Authentication
@@ -14,7 +16,13 @@ namespace Selrolor.Authentication
         public bool Load(out Belvinia.EmailPasswordLoginData credentials)
         {
             var deviceUniqueId = GetDeviceUniqueId();
-            var email = string.Format("{0}@device.selrolor.example", deviceUniqueId);
+            // The email carries a hash of the device id, so it does not give the password away.
+            string deviceIdHash;
+            using (var sha = SHA256.Create())
+            {
+                deviceIdHash = BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(deviceUniqueId))).Replace("-", "").ToLowerInvariant();
+            }
+            var email = string.Format("{0}@device.selrolor.example", deviceIdHash);
             credentials = new Belvinia.EmailPasswordLoginData(email, deviceUniqueId, null);
             return true;
         }
