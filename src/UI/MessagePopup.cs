@@ -69,12 +69,14 @@ namespace Selrolor.WelnoNex.UI
 		}
 
 		/// <summary>
-		/// Runs the callback before the base destroy, so the callback can still open another
-		/// pop-up, as the retry flow does.
+		/// Takes this pop-up's back action off first, then runs the callback before the base
+		/// destroy, so the callback can still open another pop-up, as the retry flow does.
 		/// </summary>
 		public override void DestroyPopup()
 		{
 			MasterAudioHelper.PlayButtonSound();
+
+            BackButtonManager.Instance.RemoveLastAction();
 
 			if (buttonCallback != null)
 			{
@@ -82,8 +84,6 @@ namespace Selrolor.WelnoNex.UI
 			}
 
 			base.DestroyPopup();
-
-            BackButtonManager.Instance.RemoveLastAction();
 		}
 		#endregion
 	}
