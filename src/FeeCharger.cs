@@ -1,4 +1,5 @@
 using System;
+using Selrolor.WelnoNex.UI;
 using UnityEngine;
 
 namespace Selrolor.WelnoNex
@@ -43,12 +44,12 @@ namespace Selrolor.WelnoNex
         }
         
         /// <summary>
-        /// Retries at once with no limit, so a lasting failure keeps logging and retrying.
+        /// A failed charge is tried again when the player chooses retry.
         /// </summary>
         private void FailedChargeFee(Exception exception)
         {
             Debug.LogError(exception);
-            ChargeFee();
+            PopupManager.Instance.ShowMessagePopup(I2.Loc.ScriptLocalization.ERROR, exception.Message, I2.Loc.ScriptLocalization.RETRY, PopupManager.PopupPriority.High, ChargeFee);
         }
     }
 }

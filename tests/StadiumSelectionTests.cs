@@ -328,7 +328,7 @@ public class StadiumSelectionTests : GameRun
     }
 
     [Fact]
-    public void AFailedFeeChargeIsRetriedAndTakesTheFeeOnce()
+    public void AFailedFeeChargeIsRetriedWhenThePlayerChoosesAndTakesTheFeeOnce()
     {
         SignIn();
         ServerStandIn.FailNext("RemoveFromInventory", new ServerUnreachableException());
@@ -340,6 +340,11 @@ public class StadiumSelectionTests : GameRun
         {
             StartMatch(InGameMode.Matchmaking, InGameMatchmakingMode.Offline_VersusAI);
             RunUntilOpponentAndFee(() => charged);
+            Assert.False(charged);
+            Assert.Contains(I2.Loc.ScriptLocalization.RETRY, Texts<MessagePopup>());
+
+            Tap("button");
+            Frames(120);
         }
         finally
         {
