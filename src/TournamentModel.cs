@@ -290,6 +290,9 @@ namespace Selrolor.WelnoNex
                     case "Grass":
                         courtSurfaceType = CourtSurfaceType.Grass;
                         break;
+                    case "Hard":
+                        courtSurfaceType = CourtSurfaceType.Hard;
+                        break;
                     default:
                         Debug.LogError("Unknown surface type: " + stadiumData.SurfaceType);
                         // An unknown surface type is logged and then played as clay.

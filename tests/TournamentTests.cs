@@ -94,6 +94,15 @@ public class TournamentTests : GameRun
     }
 
     [Fact]
+    public void ATournamentAtAHardCourtStadiumIsPlayedOnAHardCourt()
+    {
+        EnterTournament("tournament0");
+        TournamentSceneController.tournamentData.StadiumId = "stadium0";
+        Assert.True(RunUntilScene("InGameGameScene", 300));
+        Assert.Equal(CourtSurfaceType.Hard, InOutGameExchangeLayer.SurfaceType);
+    }
+
+    [Fact]
     public void LosingAQuarterfinalEndsTheRunWhileTheAiMatchupsSettleAndAdvanceTheirWinners()
     {
         EnterTournament("tournament0");
